@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CameraFacingBillboard : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

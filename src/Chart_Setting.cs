@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Chart_Setting
+{
+	/// <summary>
+	/// Keyed by name, so a duplicate name throws.
+	/// </summary>
+	public static Dictionary<string, Chart_Setting_Data> dicData = new Dictionary<string, Chart_Setting_Data>();
+
+	public List<Chart_Setting_Data> listInfo;
+
+	public static void ReadChart()
+	{
+		if(dicData.Count != 0) return;
+		
+		TextAsset txt = Resources.Load<TextAsset>("Chart/setting");
+		Chart_Setting chartData = JsonUtility.FromJson<Chart_Setting>("{\"listInfo\":"+txt.text+"}");
+
+		foreach(Chart_Setting_Data data in chartData.listInfo)
+		{
+			dicData.Add(data.name, data);
+		}
+	}
+
+    /// <summary>
+    /// Parsed on every call using the current culture. A missing name throws KeyNotFoundException,
+    /// and a non-numeric value throws FormatException.
+    /// </summary>
+    internal static float GetFloat(string v)
+    {
+        return float.Parse(dicData[v].value);
+    }
+
+    public static int GetInt(string v)
+    {
+        return int.Parse(dicData[v].value);
+    }
+}
+
+[System.Serializable]
+public class Chart_Setting_Data
+{
+	public int id;
+	public string name;
+	public string value;
+}

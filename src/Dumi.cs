@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Dumi : MonoBehaviour {
+    private void Awake()
+    {
+        DestroyImmediate(gameObject);
+    }
+}

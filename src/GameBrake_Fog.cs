@@ -1,0 +1,160 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GameBrake_Fog : MonoBehaviour {
+
+	GameObject res;
+
+	List<int> mBrakePoint = new List<int>();
+	public static GameBrake_Fog ins { get; private set; }
+
+	PlayerType mOnwer;
+	bool mActiveEvent;
+	bool mIsPlaying;
+	int mBrakeCount;
+
+
+	public void Play(PlayerType playerType) {
+
+		//initailized
+		LoadResource();
+		MakeBrakePoint();
+
+		this.SetPlayerType(playerType);
+
+		GenerateSmokeByBreakPoint();
+	}
+
+	void GenerateSmokeByBreakPoint() {
+
+		DominoPack pack = PlayManager.GetInstance(this.mOnwer).pipeRoot.firstDominoPack;
+
+		int count = 0;
+
+		while (true) {
+
+			pack = pack.NextPack;
+			if (pack == null) break;
+
+			if (pack.DominoStick_unSafe != null) {
+				if (pack.DominoStick_unSafe.IsTouchDomino) {
+
+					count++;
+
+					if(IsBrakePoint(count)) {
+						GenerateSmoke(pack.DominoStick_unSafe.GetCenter());
+					}
+				}
+			}
+
+		}
+	}
+
+	bool IsBrakePoint(int count) {
+		return mBrakePoint.Contains(count);
+	}
+
+	void LoadResource() {
+		if (res == null) {
+			res = Resources.Load<GameObject>("Effect/effect_brake_fog");
+		}
+	}
+
+	void MakeBrakePoint() {
+		if (mBrakePoint.Count == 0) {
+			mBrakePoint.Add (30);
+			mBrakePoint.Add (60);
+			mBrakePoint.Add (90);
+		}
+	}
+
+	void SetPlayerType(PlayerType playerType) {
+		mOnwer = playerType;
+	}
+
+	public void Stop() {
+	}
+
+	void AddEvent() {
+
+		if (!mActiveEvent) {
+			mActiveEvent = true;
+			PlayManager.GetInstance (mOnwer).onJudged += OnJudged;
+		}
+	}
+
+	void RevEvent() {
+
+		if (mActiveEvent) {
+
+			mActiveEvent = false;
+
+			var mgr = PlayManager.GetInstance (mOnwer);
+			if (mgr != null) {
+				mgr.onJudged -= OnJudged;
+			}
+		}
+	}
+
+	void OnJudged (HitJudgeType arg1, DominoStick arg2)
+	{
+		if (IsBrakeCountUp (arg1)) {
+			PlusBrakeCount (1, arg2);
+		}
+	}
+
+	void PlusBrakeCount(int v, DominoStick arg2) {
+
+		mBrakeCount += v;
+
+		if (mBrakePoint.Contains (mBrakeCount)) {
+			GenerateSmoke_NextTouchAble (arg2);
+		}
+	}
+
+	void GenerateSmoke_NextTouchAble(DominoStick arg2) {
+
+		var next_next = arg2.DominoPack.NextPack_Stick;
+		DominoStick last = null;
+
+		while (true) {
+			if (next_next != null) {
+				last = next_next;
+				next_next = next_next.DominoPack.NextPack_Stick;
+				if (next_next != null) {
+					break;
+				}
+			}
+		}
+
+		if (last != null) {
+			GenerateSmoke (last.GetCenter ());
+		}
+	}
+
+	void GenerateSmoke(Vector3 pos){
+		var o = Instantiate (res);
+		o.transform.position = pos;
+	}
+
+	bool IsBrakeCountUp(HitJudgeType arg1) {
+		
+		switch (arg1) {
+		case HitJudgeType.Perfect:
+		case HitJudgeType.Good:
+			return true;
+		case HitJudgeType.Null:
+		case HitJudgeType.Bad:
+		case HitJudgeType.Miss:
+		case HitJudgeType.Dash:
+			return false;
+		}
+
+		return false;
+	}
+
+	internal static GameBrake_Fog Get() {
+		var o = new GameObject ("GameBrake_Fog");
+		return o.AddComponent<GameBrake_Fog> ();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Line : MonoBehaviour
+{
+    public Vector3 p0, p1;
+}

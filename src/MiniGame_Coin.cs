@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MiniGame_Coin : MonoBehaviour
+{
+	public AudioClip clipCoinGet;
+
+	public void PlayGetSound()
+	{
+		PSoundManager.ins.PlayOneShot(clipCoinGet);
+	}
+}
