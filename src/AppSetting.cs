@@ -9,11 +9,18 @@ public class AppSetting
     /// Built from Application.dataPath at run time, so it cannot be const.
     /// </summary>
     public static string KEYSTORE_PATH = Application.dataPath + "/../_keyStore/domidomi.keystore";
+    /// <summary>
+    /// Game server, wallet (MPay) server and language pack host addresses. The start and the tests point
+    /// them at the stand-in.
+    /// </summary>
+    public static string SERVER_URL = "http://127.0.0.1:8080/";
+    public static string MPAY_SERVER_URL = "http://127.0.0.1:8080/mpay/";
+    public static string PACK_URL_HOST = "http://127.0.0.1:8080/files-domi/";
     public const string BUNDLE_VERSION = "1.0.10";
     public const int VERSION_CODE = 11;
     public const int TUTORIAL_DOWNLOAD_VERSION = 302;
 
-    public static string MARKET_CYLALIX_WALLET = "market://details?id=wallet.meconcash.app.meconcashwallet";
+    public static string MARKET_MECON_WALLET = "market://details?id=wallet.meconcash.app.meconcashwallet";
     public static string MARKET_DOMIDOMI = "market://details?id=cylalix.games.domidomi";
 
     /// <summary>

@@ -58,6 +58,6 @@ public class LocalLanguage
 
     internal static string Get_CurrentLanguagePackURL()
     {
-        return "http://203.0.113.10/files-domi/" + "lng_pack_android/" + "lng_" + GetSuffixForPolicy();
+        return AppSetting.PACK_URL_HOST + "lng_pack_android/" + "lng_" + GetSuffixForPolicy();
     }
 }

@@ -871,3 +871,402 @@ public class SData_ShopList
         this.login_key = _loginKey;
     }
 }
+
+
+
+/// <summary>
+/// 서버 통신. 모든 요청은 SData_ 의 JSON 을 POST 로 보내고 (명령은 JSON 의 cmd), 답은 RData_ 의 JSON 이다.
+/// 게임 서버는 AppSetting.SERVER_URL, 지갑(MPay) 서버는 AppSetting.MPAY_SERVER_URL.
+/// 답의 result 가 "1" 이면 성공: 값을 계정(LocalPlayer, MPay)에 넘기고 PResult.extraData 에 RData 를 담는다.
+/// 실패면 답의 message, 요청 자체가 실패하면 Msg.Server_CheckConnection.
+/// </summary>
+public class NetManager : MonoBehaviour
+{
+    const string RESULT_SUCCESS = "1";
+
+    static NetManager mIns;
+
+    public static RData_Login last_rdata_login = new RData_Login();
+    public static RData_Rank_Reward_Check last_rdata_rank_reward_check;
+    public static RData_RankList last_rdata_rankList;
+    public static RData_Daily_Reward_Check last_rdata_daily_reward_check;
+
+    public static NetManager Get()
+    {
+        if (mIns == null)
+        {
+            var go = new GameObject("NetManager");
+            DontDestroyOnLoad(go);
+            mIns = go.AddComponent<NetManager>();
+        }
+        return mIns;
+    }
+
+    void OnDestroy()
+    {
+        if (mIns == this)
+        {
+            mIns = null;
+        }
+    }
+
+    public static void SetLogOut()
+    {
+        last_rdata_login = new RData_Login();
+        last_rdata_rank_reward_check = null;
+        last_rdata_rankList = null;
+        last_rdata_daily_reward_check = null;
+    }
+
+    //-----------------------------------------------------
+    //        계정
+    //-----------------------------------------------------
+    // cmd001
+    public void Login_Send(SData_Login _data, Action<PResult> _onFinish)
+    {
+        Send<RData_Login>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            last_rdata_login = _r;
+
+            LocalPlayer.ins.userCode = _r.user_code;
+            LocalPlayer.ins.nickName = _r.nick_name;
+            LocalPlayer.ins.selectedCharacter = int.Parse(_r.character);
+            LocalPlayer.ins.wallet.SetGold(_r.gold);
+            LocalPlayer.ins.wallet.SetJem(_r.gem);
+        });
+    }
+
+    // cmd002
+    public void SetNickName_Send(SData_SetNickName _data, Action<PResult> _onFinish)
+    {
+        _data.user_code = last_rdata_login.user_code;
+        Send<RData_SetNickName>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            last_rdata_login.nick_name = _data.nick_name;
+        });
+    }
+
+    // cmd003
+    public void Refresh_GoogleIdToken_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_Refresh_GoogleIdToken();
+        _data.SetInfo();
+        Send<RData_Refresh_GoogleIdToken>(eServerTarget.DOMIDOMI, _data, _onFinish, _r => _r.Parse());
+    }
+
+    // cmd007
+    public void ShopList_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_ShopList();
+        _data.SetInfo(last_rdata_login.user_code, last_rdata_login.login_key);
+        Send<RData_ShopList>(eServerTarget.DOMIDOMI, _data, _onFinish, null);
+    }
+
+    // cmd207
+    public void Send_Game_Preferences(SData_Game_Preferences _data, Action<PResult> _onFinish)
+    {
+        Send<RData_Game_Preferences>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            _r.Parse();
+            last_rdata_login.SetPushState(_data.push.Equals("1"));
+        });
+    }
+
+    // cmd210 : 답의 gold, gem 은 계정의 합계
+    public void Send_Cheat(Action<PResult> _onFinish)
+    {
+        var _data = new SData_Cheat();
+        _data.SetInfo();
+        Send<RData_Cheat>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            _r.Parse();
+            LocalPlayer.ins.wallet.SetGold(_r.gold_int);
+            LocalPlayer.ins.wallet.SetJem(_r.gem_int);
+        });
+    }
+
+    //-----------------------------------------------------
+    //        보유 정보
+    //-----------------------------------------------------
+    // cmd004
+    public void GetChapterInfo_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_GetChapterInfo();
+        _data.user_code = last_rdata_login.user_code;
+        _data.login_key = last_rdata_login.login_key;
+        Send<RData_GetChapterInfo>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            LocalPlayer.ins.inven_chapter.SetList(_r.list_user_chapter);
+        });
+    }
+
+    // cmd005
+    public void GetCharacterList_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_CharacterList();
+        _data.user_code = last_rdata_login.user_code;
+        _data.login_key = last_rdata_login.login_key;
+        Send<RData_GetCharacterList>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            LocalPlayer.ins.inven_char.SetList(_r.list);
+        });
+    }
+
+    // cmd006
+    public void ItemList_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_ItemList();
+        _data.SetInfo();
+        Send<RData_ItemList>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            _r.Parse();
+            LocalPlayer.ins.inven_item2.SetList(_r.list);
+        });
+    }
+
+    //-----------------------------------------------------
+    //        구매
+    //-----------------------------------------------------
+    // cmd013 : 스테이지 열기. 골드는 GameCost 만큼 빠진다.
+    public void BuyChapter_Send(int _chapter, int _stage, Action<PResult> _onFinish)
+    {
+        var _data = new SData_BuyChapter();
+        _data.user_code = last_rdata_login.user_code;
+        _data.login_key = last_rdata_login.login_key;
+        _data.chapter_code = _chapter.ToString();
+        _data.stage_num = _stage.ToString();
+        Send<RData_Result>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            LocalPlayer.ins.wallet.MinusGold(GameCost.GetStageOpenCost(_chapter, _stage).cost);
+            LocalPlayer.ins.inven_chapter.UnLock(_chapter, _stage);
+        });
+    }
+
+    // cmd010 : buy_type 은 캐릭터 차트의 shop_type (1 보석, 2 골드, 3 MPay). 값은 차트의 price.
+    public void BuyCharacter_Send(int _characterId, Action<PResult> _onFinish)
+    {
+        var _chart = Chart_Character.dicData[_characterId];
+        var _data = new SData_BuyCharacter();
+        _data.SetInfo(_characterId.ToString(), _chart.shop_type.ToString());
+        Send<RData_BuyCharacter>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            switch (_chart.shop_type)
+            {
+                case 1: LocalPlayer.ins.wallet.MinusJem(_chart.GetCost()); break;
+                case 2: LocalPlayer.ins.wallet.MinusGold(_chart.GetCost()); break;
+            }
+            LocalPlayer.ins.inven_char.Add(_characterId);
+        });
+    }
+
+    // cmd016
+    public void BuyJem_Check_Send(string _price, Action<PResult> _onFinish)
+    {
+        var _data = new SData_BuyJemCheck();
+        _data.user_code = last_rdata_login.user_code;
+        _data.price = _price;
+        Send<RData_BuyJemCheck>(eServerTarget.DOMIDOMI, _data, _onFinish, null);
+    }
+
+    // cmd009 : 보석은 BuyManager 가 더한다.
+    public void BuyJem_Send(SData_BuyJem _data, Action<PResult> _onFinish)
+    {
+        _data.user_code = last_rdata_login.user_code;
+        _data.login_key = last_rdata_login.login_key;
+        Send<RData_BuyJem>(eServerTarget.DOMIDOMI, _data, _onFinish, null);
+    }
+
+    // cmd014
+    public void BuyJemByAds_Check_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_BuyJemByAds_Check();
+        _data.user_code = last_rdata_login.user_code;
+        Send<RData_BuyJemByAds_Check>(eServerTarget.DOMIDOMI, _data, _onFinish, null);
+    }
+
+    // cmd015 : 보상(reward) 보석을 더한다.
+    public void BuyJemByAds_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_BuyJemByAds();
+        _data.user_code = last_rdata_login.user_code;
+        Send<RData_BuyJemByAds>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            LocalPlayer.ins.wallet.PlusJem(_r.GetRewardInt());
+        });
+    }
+
+    // cmd012 : 보석과 뽑은 것은 화면(UiGacha)이 반영한다.
+    public void Gacha_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_Gacha();
+        _data.SetInfo();
+        Send<RData_Gacha>(eServerTarget.DOMIDOMI, _data, _onFinish, _r => _r.Parse());
+    }
+
+    //-----------------------------------------------------
+    //        게임 결과, 랭킹, 보상
+    //-----------------------------------------------------
+    // cmd201 : 골드와 점수는 GameManager 가 반영한다.
+    public void GameResult_Send(SData_GameResult _data, Action<PResult> _onFinish)
+    {
+        _data.SetInfo();
+        Send<RData_GameResult>(eServerTarget.DOMIDOMI, _data, _onFinish, null);
+    }
+
+    // cmd202
+    public void RankList_Send(string _mode, Action<PResult> _onFinish)
+    {
+        var _data = new SData_RankList();
+        _data.SetInfo(_mode);
+        Send<RData_RankList>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            if (_r.rank_list == null) _r.rank_list = new List<RData_RankList_Rank>();
+            last_rdata_rankList = _r;
+        });
+    }
+
+    // cmd203 : 실패하면 보상 없음으로 남는다.
+    public void Rank_Reward_Check_Send(string _mode, Action<PResult> _onFinish)
+    {
+        last_rdata_rank_reward_check = new RData_Rank_Reward_Check();
+        last_rdata_rank_reward_check.reward_list = new List<RData_Rank_Reward_Check_RewardData>();
+
+        var _data = new SData_Rank_Reward_Check();
+        _data.SetInfo(_mode);
+        Send<RData_Rank_Reward_Check>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            if (_r.reward_list == null) _r.reward_list = new List<RData_Rank_Reward_Check_RewardData>();
+            _r.Parse();
+            last_rdata_rank_reward_check = _r;
+        });
+    }
+
+    // cmd204 : 보상은 화면(UiRankReward)이 반영한다.
+    public void Rank_Reward_Gain_Send(string _mode, Action<PResult> _onFinish)
+    {
+        var _data = new SData_Rank_Reward_Gain();
+        _data.SetInfo(_mode);
+        Send<RData_Rank_Reward_Gain>(eServerTarget.DOMIDOMI, _data, _onFinish, _r => _r.Parse());
+    }
+
+    // cmd205
+    public void DailyReward_Check_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_DailyReward_Check();
+        _data.SetInfo();
+        Send<RData_Daily_Reward_Check>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
+        {
+            _r.Parse();
+            last_rdata_daily_reward_check = _r;
+        });
+    }
+
+    // cmd206 : 보상은 화면(UiDailyReward)이 반영한다.
+    public void DailyReward_Gain_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_Daily_Reward_Gain();
+        _data.SetInfo();
+        Send<RData_DailyReward_Gain>(eServerTarget.DOMIDOMI, _data, _onFinish, _r => _r.Parse());
+    }
+
+    //-----------------------------------------------------
+    //        MPay (지갑 서버)
+    //-----------------------------------------------------
+    // get-mpay-mno
+    public void MpayLogin_Send(Action<PResult> _onFinish)
+    {
+        var _data = new SData_Mpay_Login();
+        _data.SetSnsKind(BackupLoginInfo.snsKind);
+        _data.sns_key = BackupLoginInfo.snsKey;
+        Send<RData_Mpay_Login>(eServerTarget.MPAY, _data, _onFinish, _r =>
+        {
+            MPay.ins.SetLoginInfo(_r);
+        });
+    }
+
+    // mpay-balance
+    public void Mpay_Refresh_Balance_Send(string _mno, Action<PResult> _onFinish)
+    {
+        var _data = new SData_Mpay_Refresh_Balance();
+        _data.mno = _mno;
+        Send<RData_Mpay_Refresh_Balance>(eServerTarget.MPAY, _data, _onFinish, _r =>
+        {
+            MPay.ins.SetBalance(_r);
+        });
+    }
+
+    // use-mpay
+    public void BuyCharacter_MPay_Send(string _mno, string _amount, string _market_price, Action<PResult> _onFinish)
+    {
+        var _data = new SData_BuyCharacter_MPay();
+        _data.SetData(_mno, _amount, _market_price);
+        Send<RData_BuyCharacter_MPay>(eServerTarget.MPAY, _data, _onFinish, null);
+    }
+
+    //-----------------------------------------------------
+    //        보내기
+    //-----------------------------------------------------
+    /// <summary>
+    /// 답의 공통 부분
+    /// </summary>
+    [Serializable]
+    class RData_Answer
+    {
+        public string result = "0";
+        public string message = "";
+    }
+
+    void Send<T>(eServerTarget _target, object _sdata, Action<PResult> _onFinish, Action<T> _onSuccess) where T : class
+    {
+        StartCoroutine(Co_Send(_target, _sdata, _onFinish, _onSuccess));
+    }
+
+    IEnumerator Co_Send<T>(eServerTarget _target, object _sdata, Action<PResult> _onFinish, Action<T> _onSuccess) where T : class
+    {
+        string url = (_target == eServerTarget.MPAY) ? AppSetting.MPAY_SERVER_URL : AppSetting.SERVER_URL;
+        byte[] body = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(_sdata));
+
+        var www = new UnityEngine.Networking.UnityWebRequest(url, UnityEngine.Networking.UnityWebRequest.kHttpVerbPOST);
+        www.uploadHandler = new UnityEngine.Networking.UploadHandlerRaw(body);
+        www.downloadHandler = new UnityEngine.Networking.DownloadHandlerBuffer();
+        www.SetRequestHeader("Content-Type", "application/json");
+
+        yield return www.SendWebRequest();
+
+        PResult result = new PResult();
+        if (www.isNetworkError || www.isHttpError)
+        {
+            result.SetFail(ResultType.InternetNotReady, Msg.Server_CheckConnection);
+        }
+        else
+        {
+            string text = www.downloadHandler.text;
+            RData_Answer answer = null;
+            try
+            {
+                answer = JsonUtility.FromJson<RData_Answer>(text);
+            }
+            catch (Exception) { }
+
+            if (answer == null)
+            {
+                result.SetFail(ResultType.Server, Msg.Err_Unknown);
+            }
+            else if (answer.result == RESULT_SUCCESS)
+            {
+                T rdata = JsonUtility.FromJson<T>(text);
+                if (_onSuccess != null) _onSuccess(rdata);
+                result.SetSuccess(rdata);
+            }
+            else
+            {
+                int code;
+                int.TryParse(answer.result, out code);
+                result.SetFail(ResultType.Server, code, string.IsNullOrEmpty(answer.message) ? Msg.Err_Unknown : answer.message);
+            }
+        }
+        www.Dispose();
+
+        PResult.Toss(_onFinish, result);
+    }
+}

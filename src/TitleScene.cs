@@ -47,7 +47,7 @@ public class TitleScene : MonoBehaviour
     // 01 Initlize Local Data
     private void In_01_Initlize()
     {
-        if (State.INITLIZE == mFsm.currentState)
+        if (State.INITLIZE != mFsm.currentState)
         {
             mFsm.ChangeState(State.INITLIZE, StopAllCoroutines);
             StartCoroutine(Co_Initlize());

@@ -14,6 +14,7 @@ public enum AskType
 public enum AskResult
 {
 	Yes,
+	Ok = Yes,
 	No,
 	Cancel
 }
@@ -208,6 +209,7 @@ public enum SplineWalkerMode {
 public enum State
 {
 	NULL,
+	None = NULL, NONE = NULL, Null = NULL, STATE1 = NULL, WAIT = NULL,
 	INITLIZE,
 	PLAY,
 	STOP,
@@ -276,6 +278,7 @@ public enum eItemCategory
 public enum eModeList
 {
 	Null,
+	None = Null, Mode = Null,
 	Stage,
 	User,
 	Extra1,

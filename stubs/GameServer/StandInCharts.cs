@@ -1,0 +1,65 @@
+// Stand-in for the game's server: reads the game's charts (Resources/Chart/*.json, bare JSON arrays)
+// that the server's tables mirror (characters, gem packs, daily rewards, gacha).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public class StandInCharts
+    {
+        readonly string mResourcesFolder;
+
+        public StandInCharts(string resourcesFolder)
+        {
+            mResourcesFolder = resourcesFolder ?? "";
+        }
+
+        /// <summary>The rows of Chart/&lt;name&gt; (.json, else .txt); empty when the file is missing.</summary>
+        public List<ChartRow> Read(string name)
+        {
+            var rows = new List<ChartRow>();
+            foreach (var ext in new[] { ".json", ".txt" })
+            {
+                var path = Path.Combine(mResourcesFolder, "Chart", name + ext);
+                if (!File.Exists(path)) continue;
+                using (var doc = JsonDocument.Parse(File.ReadAllText(path), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+                {
+                    if (doc.RootElement.ValueKind != JsonValueKind.Array) return rows;
+                    foreach (var e in doc.RootElement.EnumerateArray())
+                    {
+                        if (e.ValueKind != JsonValueKind.Object) continue;
+                        var row = new ChartRow();
+                        foreach (var p in e.EnumerateObject())
+                            row.values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText();
+                        rows.Add(row);
+                    }
+                }
+                return rows;
+            }
+            return rows;
+        }
+    }
+
+    public class ChartRow
+    {
+        internal readonly Dictionary<string, string> values = new Dictionary<string, string>();
+
+        public string Str(string field)
+        {
+            string v;
+            return values.TryGetValue(field, out v) ? v : "";
+        }
+
+        public int Int(string field)
+        {
+            int r;
+            var s = Str(field);
+            if (int.TryParse(s, out r)) return r;
+            double d;
+            if (double.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d)) return (int)d;
+            return 0;
+        }
+    }
+}
