@@ -61,7 +61,7 @@ public class GameStart : IDisposable
         var rest = parts.Length > 1 ? parts[1] : "";
         switch (parts[0])
         {
-            case "show": return Show();
+            case "show": return Show(rest.Trim());
             case "wait": EngineHost.RunSeconds(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
             case "tap":
                 if (Blocked()) return "blocked";
@@ -126,18 +126,19 @@ public class GameStart : IDisposable
 
     static IEnumerable<GameObject> Active() { return EngineHost.AllObjects().Where(go => go.activeInHierarchy); }
 
-    /// <summary>The active screens and their labels.</summary>
-    public static string Show()
+    /// <summary>The active screens and their labels; with a screen's type, all its labels, else the first few.</summary>
+    public static string Show(string only = "")
     {
         var text = new StringBuilder();
         text.AppendLine("scene " + EngineHost.ActiveSceneName);
         foreach (var go in Active())
         {
             var screen = ScreenOf(go);
-            if (screen == null || HasScreenAbove(go.transform.parent)) continue;
+            if (screen == null || HasScreenAbove(go.transform.parent) || (only != "" && screen.GetType().Name != only)) continue;
             text.AppendLine(screen.GetType().Name + (go.name != screen.GetType().Name ? "@" + go.name : ""));
-            foreach (var label in go.GetComponentsInChildren<UILabel>())
-                if (!string.IsNullOrEmpty(label.text)) text.AppendLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
+            var labels = go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).ToList();
+            foreach (var label in labels.Take(only == "" ? 12 : labels.Count)) text.AppendLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
+            if (only == "" && labels.Count > 12) text.AppendLine("  … " + (labels.Count - 12) + " more (show " + screen.GetType().Name + ")");
         }
         return text.ToString();
     }
