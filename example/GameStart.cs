@@ -138,6 +138,8 @@ public class GameStart : IDisposable
             text.AppendLine(screen.GetType().Name + (go.name != screen.GetType().Name ? "@" + go.name : ""));
             var labels = go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).ToList();
             foreach (var label in labels.Take(only == "" ? 12 : labels.Count)) text.AppendLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
+            foreach (var gauge in go.GetComponentsInChildren<UISprite>().Where(g => g.fillAmount < 1f))
+                text.AppendLine("  " + gauge.name + ": " + Mathf.RoundToInt(gauge.fillAmount * 100f) + "%");
             if (only == "" && labels.Count > 12) text.AppendLine("  … " + (labels.Count - 12) + " more (show " + screen.GetType().Name + ")");
         }
         return text.ToString();

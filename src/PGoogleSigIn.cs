@@ -109,8 +109,13 @@ public class PGoogleSigIn : MonoBehaviour
 
     internal void OnAuthenticationFinishedSync(Task<GoogleSignInUser> task)
     {
+        // Runs off the main thread: the result is filled before Update may read it.
+        ReadAuthenticationResult(task);
         mHasResult = true;
+    }
 
+    void ReadAuthenticationResult(Task<GoogleSignInUser> task)
+    {
         if (task.IsFaulted)
         {
             if (task.Exception != null && string.IsNullOrEmpty(task.Exception.Message) == false)

@@ -30,3 +30,21 @@ public abstract class GameTest : IDisposable
         try { Directory.Delete(data, true); } catch (IOException) { }
     }
 }
+
+public abstract class PlayerTest : GameTest
+{
+    /// <summary>From the title as a new player with a nickname, on to the Main scene.</summary>
+    protected void ToMain(string nickname = "Tester")
+    {
+        Run("click UiTapToStart.BtnClose", "wait 5", "input UiNickName " + nickname, "click UiNickName.BtnMakeNickName", "wait 5");
+        Assert.Equal("Main", EngineHost.ActiveSceneName);
+    }
+
+    /// <summary>From Main, the first stage (its tutorial page first) on to the Game scene.</summary>
+    protected void ToFirstGame()
+    {
+        ToMain();
+        Run("key escape", "click UiGameStageItem#0.OnClick", "click UiGameStageItem#0.OnClick", "click UiTutorial.BtnClose", "wait 5");
+        Assert.Equal("Game", EngineHost.ActiveSceneName);
+    }
+}
