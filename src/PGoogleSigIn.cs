@@ -70,7 +70,8 @@ public class PGoogleSigIn : MonoBehaviour
             return;
         }
 
-        GoogleSignIn.DefaultInstance.SignIn().ContinueWith(OnAuthenticationFinishedSync);
+        // An answer already there is read at once, so the next Update sees it (no wait on a pool thread).
+        GoogleSignIn.DefaultInstance.SignIn().ContinueWith(OnAuthenticationFinishedSync, TaskContinuationOptions.ExecuteSynchronously);
     }
 
     bool WasLogin()

@@ -4,8 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 스테이지 도전 과제.
 /// 놀이 전에 고를 과제를 차트(Chart_StageChallenge)에서 과제 난이도마다 하나씩 뽑고 (SetMissionForSelect),
-/// 고른 과제(SetMission)를 놀이 동안 확인한다 (Start_Checking). 끝나면 성공한 과제의 보상을 준다.
-/// 보상은 게임 난이도 배율(GameValue.DifficultyToScoreFactor) 만큼.
+/// 고른 과제(SetMission)를 놀이 동안 확인한다 (Start_Checking). 끝나면 성공한 과제의 보상(reward_coin)을 준다.
 /// </summary>
 public class StageChallenge : MonoBehaviour
 {
@@ -111,8 +110,6 @@ public class StageChallenge : MonoBehaviour
             return 0;
         }
 
-        var data = Chart_StageChallenge.dicData[mMissionCurrent.id1];
-        float factor = GameValue.DifficultyToScoreFactor(LocalPlayer.ins.localDisk.difficulty);
-        return Mathf.CeilToInt(data.reward_coin * factor);
+        return Chart_StageChallenge.dicData[mMissionCurrent.id1].reward_coin;
     }
 }

@@ -128,7 +128,10 @@ public class UiGacha : MonoBehaviour
 
         UpdateResult(d);
 
-        var _gameItem = GetItemData.Get(_category, d.itemCodeInt, d.valueInt);
+        // 캐릭터는 value 가 캐릭터 id 이고 한 개를 받는다
+        var _gameItem = _category == eItemCategory.Character
+            ? GetItemData.Get(_category, d.valueInt, 1)
+            : GetItemData.Get(_category, d.itemCodeInt, d.valueInt);
         UiGetItem.ins.In_BringIn(_gameItem, GameDesc.ItemGet_Reward(_gameItem), null);
     }
 

@@ -12,10 +12,21 @@ public abstract class GameTest : IDisposable
     protected readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     protected GameStart start;
 
-    protected GameTest() { start = new GameStart(data); }
+    protected GameTest() { NewProcess(); start = new GameStart(data); }
 
     /// <summary>A second start on the same data folder.</summary>
-    protected void Restart() { start.Dispose(); start = new GameStart(data); }
+    protected void Restart() { start.Dispose(); NewProcess(); start = new GameStart(data); }
+
+    // Each start is a new process: what the game keeps in statics for the process's life starts over,
+    // and the stand-ins' switches go back to their defaults.
+    static void NewProcess()
+    {
+        DailyReward.daily_lastGainRealDate = null;
+        DailyReward.rank_lastGainRealDate = null;
+        UiOption.m_versionTouch = 0;
+        UnityEngine.Monetization.MonetizationStandIn.result = UnityEngine.Monetization.ShowResult.Finished;
+        UnityEngine.Purchasing.StoreTestSwitch.paid = false;
+    }
 
     protected string Run(params string[] lines)
     {

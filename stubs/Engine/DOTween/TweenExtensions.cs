@@ -18,8 +18,6 @@ namespace DG.Tweening
             t.CompleteNow();
         }
 
-        public static bool IsActive(this Tween t) { return t != null && t.active; }
 
-        public static bool IsPlaying(this Tween t) { return t != null && t.active && t.isPlaying; }
     }
 }

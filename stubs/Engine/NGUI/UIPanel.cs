@@ -12,7 +12,6 @@ public class UIPanel : UIRect
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
     public int depth { get { return mDepth; } set { mDepth = value; } }
-    public int sortingOrder { get { return mSortingOrder; } set { mSortingOrder = value; } }
     // x, y: centre; z, w: size (as NGUI has it)
     public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
 }

@@ -7,5 +7,4 @@ public class UIScrollBar : MonoBehaviour
     [SerializeField] float mSize = 1f;
 
     public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
-    public float barSize { get { return mSize; } set { mSize = Mathf.Clamp01(value); } }
 }

@@ -17,8 +17,6 @@ public class UIWidget : UIRect
     public Color color { get { return mColor; } set { mColor = value; } }
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
     public int depth { get { return mDepth; } set { mDepth = value; } }
-    public int width { get { return mWidth; } set { mWidth = value; } }
-    public int height { get { return mHeight; } set { mHeight = value; } }
 
     // NGUI sizes the widget to its sprite or texture; the stand-in has no art, so the size stays.
     public virtual void MakePixelPerfect() { }

@@ -16,7 +16,6 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { return default(T); }
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public T Get<T>(string fieldName) { return FieldValue<T>(fieldName); }
         public T GetStatic<T>(string fieldName) { return FieldValue<T>(fieldName); }
 
         static T FieldValue<T>(string fieldName)

@@ -34,7 +34,6 @@ namespace UnityEngine.Monetization
     public static class Monetization
     {
         public static bool isInitialized { get; private set; }
-        public static bool isSupported { get { return true; } }
 
         public static void Initialize(string gameId, bool testMode)
         {

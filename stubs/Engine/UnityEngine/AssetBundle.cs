@@ -25,26 +25,6 @@ namespace UnityEngine
             }
             return b;
         }
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return LoadFromMemory(binary); }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            var r = new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) };
-            r.Complete();
-            return r;
-        }
-        public static AssetBundle LoadFromFile(string path)
-        {
-            if (!File.Exists(path)) return null;
-            var b = LoadFromMemory(File.ReadAllBytes(path));
-            b.name = Path.GetFileNameWithoutExtension(path);
-            return b;
-        }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            var r = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
-            r.Complete();
-            return r;
-        }
 
         // an asset is found by its full name or its file name, with or without extension, any case
         string Match(string name)
@@ -58,10 +38,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public bool Contains(string name) { return Match(name) != null; }
-        public string[] GetAllAssetNames() { return unloaded ? new string[0] : assets.Select(a => a.ToLowerInvariant()).ToArray(); }
-        public string[] GetAllScenePaths() { return new string[0]; }
-        public bool isStreamedSceneAssetBundle { get { return false; } }
 
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
@@ -96,28 +72,16 @@ namespace UnityEngine
                 default: return typeof(Object);
             }
         }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest { asset = LoadAsset(name, type) };
-            r.Complete();
-            return r;
-        }
-        public T[] LoadAllAssets<T>() where T : Object { return assets.Select(a => LoadAsset<T>(a)).Where(x => x != null).ToArray(); }
-        public Object[] LoadAllAssets() { return assets.Select(a => LoadAsset(a)).ToArray(); }
         public void Unload(bool unloadAllLoadedObjects)
         {
             unloaded = true;
             if (unloadAllLoadedObjects) foreach (var o in loaded.Values) o.destroyed = true;
             loaded.Clear();
         }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { }
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle { get; internal set; } }
     public class AssetBundleRequest : AsyncOperation
     {
         public Object asset { get; internal set; }
-        public Object[] allAssets { get { return asset == null ? new Object[0] : new[] { asset }; } }
     }
 }

@@ -122,10 +122,6 @@ namespace UnityEngine
         {
             invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-        }
         internal static void RunInvokes()
         {
             foreach (var inv in invokes.ToArray())
@@ -190,8 +186,6 @@ namespace UnityEngine
         internal bool done;
         public bool isDone { get { return done; } }
         public virtual float progress { get { return done ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete() { done = true; completed?.Invoke(this); }
     }

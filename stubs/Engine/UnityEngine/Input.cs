@@ -10,8 +10,6 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
         public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -30,17 +28,10 @@ namespace UnityEngine
         static readonly List<Touch> endingTouches = new List<Touch>();
 
         public static Vector3 mousePosition { get; private set; }
-        public static bool anyKey { get { return held.Count > 0 || mHeld[0] || mHeld[1] || mHeld[2]; } }
-        public static bool anyKeyDown { get { return down.Count > 0 || mDown[0] || mDown[1] || mDown[2]; } }
         public static int touchCount { get { return curTouches.Count; } }
-        public static Touch[] touches { get { return curTouches.ToArray(); } }
-        public static bool touchSupported { get { return true; } }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static Touch GetTouch(int index) { return curTouches[index]; }
 
         public static bool GetKey(KeyCode key) { return KeyMouse(key, mHeld) ?? held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return KeyMouse(key, mDown) ?? down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return KeyMouse(key, mUp) ?? up.Contains(key); }
         static bool? KeyMouse(KeyCode key, bool[] state)
         {
             if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2) return state[key - KeyCode.Mouse0];
@@ -49,12 +40,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && mHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mDown[button]; }
         public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && mUp[button]; }
-        public static float GetAxis(string axisName) { return 0f; }
-        public static float GetAxisRaw(string axisName) { return 0f; }
-        public static bool GetButton(string buttonName) { return false; }
-        public static bool GetButtonDown(string buttonName) { return false; }
-        public static bool GetButtonUp(string buttonName) { return false; }
-        public static void ResetInputAxes() { }
 
         // a press lasts one frame: down (and held) this frame, up the next
         internal static void BeginFrame()

@@ -95,11 +95,6 @@ namespace UnityEngine
                 return obj;
             }
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-            using (var doc = Parse(json)) ReadInto(objectToOverwrite, doc.RootElement, 0);
-        }
 
         static JsonDocument Parse(string json)
         {

@@ -11,7 +11,6 @@ namespace UnityEngine.Analytics
     {
         // events are only recorded, for the host to look at
         public static readonly List<string> sentEvents = new List<string>();
-        public static bool enabled { get; set; } = true;
         public static AnalyticsResult CustomEvent(string customEventName) { sentEvents.Add(customEventName); return AnalyticsResult.Ok; }
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData) { sentEvents.Add(customEventName); return AnalyticsResult.Ok; }
     }
@@ -32,15 +31,9 @@ namespace UnityEngine.Assertions
             if (!EqualityComparer<T>.Default.Equals(expected, actual)) Fail("Values are not equal. Expected: " + expected + " == " + actual, message);
         }
         [Conditional("UNITY_ASSERTIONS")]
-        public static void AreNotEqual<T>(T expected, T actual)
-        {
-            if (EqualityComparer<T>.Default.Equals(expected, actual)) Fail("Values are equal. " + expected, null);
-        }
         [Conditional("UNITY_ASSERTIONS")] public static void IsTrue(bool condition) { if (!condition) Fail("Value was False", null); }
         [Conditional("UNITY_ASSERTIONS")] public static void IsTrue(bool condition, string message) { if (!condition) Fail("Value was False", message); }
-        [Conditional("UNITY_ASSERTIONS")] public static void IsFalse(bool condition) { if (condition) Fail("Value was True", null); }
         [Conditional("UNITY_ASSERTIONS")] public static void IsNull(object value) { if (value != null) Fail("Value was not Null", null); }
-        [Conditional("UNITY_ASSERTIONS")] public static void IsNotNull(object value) { if (value == null) Fail("Value was Null", null); }
         static void Fail(string message, string userMessage)
         {
             if (raiseExceptions) throw new AssertionException(message, userMessage);
@@ -51,13 +44,8 @@ namespace UnityEngine.Assertions
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-    public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
-    public enum BlendMode { Zero, One }
     public class SortingGroup : Behaviour
     {
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
     }
 }
 

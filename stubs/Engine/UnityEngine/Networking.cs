@@ -25,29 +25,18 @@ namespace UnityEngine.Networking
         UnityWebRequestAsyncOperation op;
 
         public string url { get; set; }
-        public Uri uri { get { return new Uri(url); } set { url = value.ToString(); } }
         public string method { get; set; } = kHttpVerbGET;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public CertificateHandler certificateHandler { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
-        public bool disposeCertificateHandlerOnDispose { get; set; } = true;
         public int timeout { get; set; }
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
-        public int redirectLimit { get; set; } = 32;
         public long responseCode { get; private set; } = -1;
         public bool isDone { get; private set; }
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
-        public Result result { get { return !isDone ? Result.InProgress : isNetworkError ? Result.ConnectionError : isHttpError ? Result.ProtocolError : Result.Success; } }
         public string error { get; private set; }
         public float downloadProgress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone || task != null ? 1f : 0f; } }
-        public ulong downloadedBytes { get { return (ulong)(downloadHandler?.data?.Length ?? 0); } }
-        public ulong uploadedBytes { get { return (ulong)(uploadHandler?.data?.Length ?? 0); } }
-        public bool isModifiable { get { return task == null; } }
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
@@ -57,40 +46,10 @@ namespace UnityEngine.Networking
         { this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
-        public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE); }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
-        public static UnityWebRequest Put(string uri, byte[] bodyData) { return new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData)); }
-        public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, Encoding.UTF8.GetBytes(bodyData)); }
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), null);
-            if (!string.IsNullOrEmpty(postData))
-                r.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(EscapeURL(postData))) { contentType = "application/x-www-form-urlencoded" };
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), null);
-            if (formData != null)
-            {
-                r.uploadHandler = new UploadHandlerRaw(formData.data) { contentType = formData.headers["Content-Type"] };
-            }
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var f = new WWWForm();
-            foreach (var kv in formFields) f.AddField(kv.Key, kv.Value);
-            return Post(uri, f);
-        }
 
-        public static string EscapeURL(string s) { return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+"); }
-        public static string UnEscapeURL(string s) { return s == null ? null : Uri.UnescapeDataString(s.Replace("+", " ")); }
 
         public void SetRequestHeader(string name, string value) { headers[name] = value; }
         public string GetRequestHeader(string name) { return headers.TryGetValue(name, out var v) ? v : null; }
-        public string GetResponseHeader(string name) { return responseHeaders.TryGetValue(name, out var v) ? v : null; }
-        public Dictionary<string, string> GetResponseHeaders() { return isDone ? new Dictionary<string, string>(responseHeaders) : null; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -124,15 +83,7 @@ namespace UnityEngine.Networking
             lock (inFlight) inFlight.Add(this);
             return op;
         }
-        [Obsolete] public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
 
-        public void Abort()
-        {
-            if (task == null || isDone) return;
-            cts?.Cancel();
-            lock (inFlight) inFlight.Remove(this);
-            Finish(null, "Request aborted");
-        }
 
         void Finish((int, byte[], Dictionary<string, string>)? res, string failure)
         {
@@ -217,7 +168,6 @@ namespace UnityEngine.Networking
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www) { return www.downloadHandler?.text; }
     }
     public sealed class DownloadHandlerTexture : DownloadHandler
     {
@@ -226,7 +176,6 @@ namespace UnityEngine.Networking
         public DownloadHandlerTexture(bool readable) { }
         public Texture2D texture { get { return tex; } }
         internal override void Receive(byte[] b) { base.Receive(b); tex = Texture2D.FromBytes(b); }
-        public static Texture2D GetContent(UnityWebRequest www) { return (www.downloadHandler as DownloadHandlerTexture)?.texture; }
     }
     public sealed class DownloadHandlerAssetBundle : DownloadHandler
     {
@@ -241,7 +190,6 @@ namespace UnityEngine.Networking
     {
         readonly string path;
         public DownloadHandlerFile(string path) { this.path = path; }
-        public bool removeFileOnAbort { get; set; }
         internal override void Receive(byte[] b)
         {
             base.Receive(b);
@@ -250,15 +198,8 @@ namespace UnityEngine.Networking
         }
     }
 
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, "GET", new DownloadHandlerTexture(), null); }
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) { return GetTexture(uri); }
-    }
     public static class UnityWebRequestAssetBundle
     {
-        public static UnityWebRequest GetAssetBundle(string uri) { return GetAssetBundle(uri, 0u); }
-        public static UnityWebRequest GetAssetBundle(string uri, uint crc) { return new UnityWebRequest(uri, "GET", new DownloadHandlerAssetBundle(uri, crc), null); }
         public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) { return new UnityWebRequest(uri, "GET", new DownloadHandlerAssetBundle(uri, version, crc), null); }
     }
 
@@ -267,7 +208,6 @@ namespace UnityEngine.Networking
         internal byte[] payload;
         public byte[] data { get { return payload; } }
         public string contentType { get; set; }
-        public float progress { get { return 1f; } }
         public virtual void Dispose() { }
     }
     public sealed class UploadHandlerRaw : UploadHandler
@@ -277,7 +217,6 @@ namespace UnityEngine.Networking
 
     public class CertificateHandler : IDisposable
     {
-        protected virtual bool ValidateCertificate(byte[] certificateData) { return true; }
         public void Dispose() { }
     }
 }

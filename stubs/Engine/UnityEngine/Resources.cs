@@ -92,35 +92,8 @@ namespace UnityEngine
             return go;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            var dir = Path.Combine(root, path);
-            var list = new List<Object>();
-            if (!Directory.Exists(dir)) return list.ToArray();
-            foreach (var f in Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal))
-            {
-                var ext = Path.GetExtension(f);
-                var rel = path.TrimEnd('/') + "/" + Path.GetFileNameWithoutExtension(f);
-                Object o = null;
-                if (textExtensions.Contains(ext) && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset))) o = Load(rel, typeof(TextAsset));
-                else if (ext == ".view" && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))) o = Load(rel, typeof(GameObject));
-                if (o != null) list.Add(o);
-            }
-            return list.ToArray();
-        }
 
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { asset = Load(path, type) };
-            r.Complete();
-            return r;
-        }
     }
 
     public class ResourceRequest : AsyncOperation

@@ -11,12 +11,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
-        public bool IsValid() { return name != null; }
-        public GameObject[] GetRootGameObjects()
-        {
-            return Runtime.SceneObjects().Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToArray();
-        }
     }
 
     public static class SceneManager
@@ -25,14 +19,8 @@ namespace UnityEngine.SceneManagement
         internal static readonly List<string> order = new List<string>();
         static string active;
 
-        public static int sceneCount { get { return active == null ? 0 : 1; } }
-        public static int sceneCountInBuildSettings { get { return order.Count; } }
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
 
         public static Scene GetActiveScene() { return new Scene { name = active, buildIndex = active == null ? -1 : order.IndexOf(active) }; }
-        public static Scene GetSceneByName(string name) { return name == active ? GetActiveScene() : new Scene(); }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(order[sceneBuildIndex]); }
@@ -46,29 +34,16 @@ namespace UnityEngine.SceneManagement
             // like Unity, the load happens at the end of the (next) frame; EngineHost.LoadScene loads at once
             Runtime.pendingScene = sceneName;
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            var op = new AsyncOperation();
-            LoadScene(sceneName, mode);
-            op.Complete();
-            return op;
-        }
 
         internal static void LoadNow(string sceneName)
         {
-            var old = GetActiveScene();
             foreach (var g in Runtime.SceneObjects().Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToList())
                 Runtime.DestroyNow(g);
             Runtime.FlushDestroy();
-            if (old.name != null) sceneUnloaded?.Invoke(old);
             active = sceneName;
-            Time.LevelLoaded();
             Runtime.BuildScene(builders[sceneName]);
-            activeSceneChanged?.Invoke(old, GetActiveScene());
-            sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
         }
 
-        internal static void Reset() { builders.Clear(); order.Clear(); active = null; sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null; }
+        internal static void Reset() { builders.Clear(); order.Clear(); active = null; }
     }
 }
