@@ -96,7 +96,8 @@ public class GameStart : IDisposable
         var methodName = words[0].Substring(dot + 1);
         var args = words.Skip(1).ToArray();
         var method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            .First(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+        if (method == null) throw new ArgumentException("no method " + methodName + " with " + args.Length + " arguments on " + target.GetType().Name);
         var values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
         method.Invoke(target, values);
         EngineHost.RunSeconds(1.5f);

@@ -44,6 +44,7 @@ public class Msg
     public static string OPTION_TERMS_OF_SERVICE { get { return Chart_Lng.Get(59); } }   // 이용약관
     public static string OPTION_PRIVACY { get { return Chart_Lng.Get(60); } }   // 개인정보 처리방침
     public static string OPTION_LOGOUT { get { return Chart_Lng.Get(61); } }   // 로그아웃
+    public static string EXIT_ASK { get { return Chart_Lng.Get(62); } }   // 게임 종료 확인
     public static string RANK_RANK { get { return Chart_Lng.Get(70); } }   // 순위
     public static string RANK_ID { get { return Chart_Lng.Get(71); } }   // 아이디
     public static string RANK_SCORE { get { return Chart_Lng.Get(72); } }   // 점수

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// 씬이 바뀌어도 남는 루트 (PBackKey, PSoundManager, PUi ...)
-/// Made on first use and kept across scene loads.
+/// 씬마다 하나 있는 루트 (PBackKey, PSoundManager, PUi ...)
+/// Made on first use, like PCore; a scene load ends it, and each scene's Ready() calls build its parts again,
+/// so the back key's close list and quit action belong to the scene that set them.
 /// </summary>
 public class PETC : MonoBehaviour
 {
@@ -17,7 +18,6 @@ public class PETC : MonoBehaviour
             }
 
             GameObject go = new GameObject("PETC");
-            DontDestroyOnLoad(go);
             _ins = go.AddComponent<PETC>();
 
             return _ins;

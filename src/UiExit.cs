@@ -10,6 +10,8 @@ public class UiExit : UiPopup5
 {
     public static UiExit Ins { get; private set; }
 
+    public UILabel lbText;
+
     private Action<AskResult> mOnResult;
 
     /// <summary>
@@ -47,6 +49,7 @@ public class UiExit : UiPopup5
         }
 
         mOnResult = _onResult;
+        lbText.text = Msg.EXIT_ASK;
         base.In_BringIn();
     }
 

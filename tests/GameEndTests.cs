@@ -78,9 +78,10 @@ public class GameEndTests : PlayerTest
         Assert.Equal(1010, Player().Gold);
         Assert.Equal(score, Player().GetStage(1, 1).Score);
 
-        Run("key escape", "click UiResult.Btn_Home", "wait 5");
+        Run("click UiResult.Btn_Home", "wait 5");   // the item window left open
         Assert.Equal("Main", EngineHost.ActiveSceneName);
         Assert.Contains("lbGold: 1,010", Run("show UiTopMoney"));
+        Assert.Contains("UiExit", Run("key escape", "key escape", "show"));   // the daily reward, then no stale close action of the game
     }
 
     [Fact]
