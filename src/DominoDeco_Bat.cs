@@ -7,14 +7,12 @@ using UnityEngine;
 public class DominoDeco_Bat : MonoBehaviour
 {
     DominoPack mPack;
-    int mChapter;
     bool mFlown;
     Tweener mTwn;
 
     public void Initlize(DominoPack _pack, int _chapter)
     {
         mPack = _pack;
-        mChapter = _chapter;
         mFlown = false;
         gameObject.name = "DominoDeco_Bat_" + _chapter;
         transform.localPosition = new Vector3(0, 1.1f, 0);

@@ -12,13 +12,10 @@ public class DominoLand : MonoBehaviour
     public event Action onStepOn = delegate { };
     public event Action onStepOut = delegate { };
 
-    public DominoPack DominoPack { get; private set; }
-
     bool mIsStepOn;
 
     internal virtual void Initlize(DominoPack _pack, LandType _type)
     {
-        DominoPack = _pack;
         LandType = _type;
         transform.SetParent(_pack.transform);
         transform.localPosition = new Vector3(0, -0.1f, 0);

@@ -25,11 +25,6 @@ public class DominoObject : MonoBehaviour
         return DominoPack.transform.position;
     }
 
-    public virtual Vector3 GetCenter()
-    {
-        return transform.position;
-    }
-
     /// <summary>
     /// 앞의 도미노에 맞았다.
     /// </summary>

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class DominoPack : MonoBehaviour
 {
-    public int index { get; private set; }
     public float spacing { get; private set; }
 
     public DominoPack NextPack { get; internal set; }
@@ -27,10 +26,9 @@ public class DominoPack : MonoBehaviour
     /// </summary>
     internal HitJudgeType preJudge = HitJudgeType.Null;
 
-    internal void Initlize(PlayManager _manager, int _index, float _spacing)
+    internal void Initlize(PlayManager _manager, float _spacing)
     {
         playManager = _manager;
-        index = _index;
         spacing = _spacing;
     }
 

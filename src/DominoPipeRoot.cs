@@ -70,7 +70,7 @@ public class DominoPipeRoot : MonoBehaviour
             pack.transform.SetParent(transform);
             pack.transform.localPosition = new Vector3(i * _data.spacing, 0, 0);
             pack.transform.localRotation = Quaternion.identity;
-            pack.Initlize(_manager, i, _data.spacing);
+            pack.Initlize(_manager, _data.spacing);
 
             pack.PrevPack = prev;
             if (prev != null)

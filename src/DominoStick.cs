@@ -60,14 +60,6 @@ public class DominoStick : DominoObject
         }
     }
 
-    public bool isFalling
-    {
-        get
-        {
-            return mFsm.currentState == State.PLAY;
-        }
-    }
-
     /// <summary>
     /// 다음 물체까지 쓰러진 정도 (0 : 서있음, 1 : 다음 물체에 닿음)
     /// </summary>
@@ -132,7 +124,7 @@ public class DominoStick : DominoObject
         return GetPoint(mHeight);
     }
 
-    public override Vector3 GetCenter()
+    public Vector3 GetCenter()
     {
         return GetPoint(mHeight * 0.5f);
     }

@@ -37,6 +37,21 @@ public class GameDesc
     }
     #endregion
 
+    #region 판정
+    /// <summary>
+    /// 판정 차트의 이름. 없으면 판정 종류 이름 (예: "Perfect")
+    /// </summary>
+    public static string JudgeName(HitJudgeType _type)
+    {
+        Chart_Judege_Data data;
+        if (Chart_Judge.dicData.TryGetValue(_type, out data) && !string.IsNullOrEmpty(data.name))
+        {
+            return data.name;
+        }
+        return _type.ToString();
+    }
+    #endregion
+
     #region 캐릭터 능력
     public static string Character_Ability_Perfect(Chart_Character_Data _data)
     {

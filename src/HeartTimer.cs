@@ -21,14 +21,6 @@ public class HeartTimer : MonoBehaviour
         mTime = 0;
     }
 
-    public bool isPlaying
-    {
-        get
-        {
-            return mFsm.currentState == State.PLAY;
-        }
-    }
-
     internal void In_Play()
     {
         if (mFsm.currentState == State.NULL || mFsm.currentState == State.WAITING)

@@ -14,7 +14,6 @@ public class Inven_Chapter
     {
         public int chapter;
         public int stage;
-        public int score;
         public int highScore;
     }
 
@@ -30,7 +29,6 @@ public class Inven_Chapter
             var one = new StageInfo();
             one.chapter = _list[i].GetChapterCode();
             one.stage = _list[i].GetStage();
-            one.score = _list[i].GetScore();
             one.highScore = _list[i].GetHighScore();
             mList.Add(one);
         }
@@ -98,7 +96,6 @@ public class Inven_Chapter
 
         UnLock(chapter, stage);
         var one = Find(chapter, stage);
-        one.score = score;
         if (score > one.highScore) one.highScore = score;
 
         if (score > 0)

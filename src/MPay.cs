@@ -14,7 +14,6 @@ public class MPay : MonoBehaviour
 
     public string mno = "";
     public string market_price = "";
-    public string pay_account = "";
     public string balance = "0";
 
     public static void Ready()
@@ -67,7 +66,6 @@ public class MPay : MonoBehaviour
     internal void SetLoginInfo(RData_Mpay_Login _r)
     {
         mno = _r.Mno;
-        pay_account = _r.pay_Account;
         balance = _r.balance;
         market_price = _r.market_price;
 
@@ -86,7 +84,6 @@ public class MPay : MonoBehaviour
     {
         mno = "";
         market_price = "";
-        pay_account = "";
         balance = "0";
     }
 

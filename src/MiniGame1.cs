@@ -54,7 +54,7 @@ public class MiniGame1 : MonoBehaviour
         {
             return 0;
         }
-        return ins.minigameScore.catchCount * PlayManager.SettingInt("minigame_coin_gold", 1);
+        return ins.minigameScore.catchCount * Chart_Setting.GetInt("minigame_coin_gold");
     }
 
     public void Play()

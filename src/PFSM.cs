@@ -3,20 +3,17 @@ using UnityEngine;
 
 /// <summary>
 /// 상태 머신 (컴포넌트)
-/// The same as FSM on a GameObject. A new PFSM starts at State.NULL. ChangeState runs the out
-/// action given with the previous state, then switches.
+/// An FSM on a GameObject: the same states and out actions, kept by the FSM it holds.
 /// </summary>
 public class PFSM : MonoBehaviour
 {
-    private State mCurrentState = State.NULL;
-    private State mPreState = State.NULL;
-    private Action mOnOut;
+    private readonly FSM mFsm = new FSM();
 
     public State currentState
     {
         get
         {
-            return mCurrentState;
+            return mFsm.currentState;
         }
     }
 
@@ -24,7 +21,7 @@ public class PFSM : MonoBehaviour
     {
         get
         {
-            return mPreState;
+            return mFsm.preState;
         }
     }
 
@@ -43,29 +40,16 @@ public class PFSM : MonoBehaviour
 
     public void ChangeState(State _next)
     {
-        ChangeState(_next, null);
+        mFsm.ChangeState(_next);
     }
 
     public void ChangeState(State _next, Action _onOut)
     {
-        // 이전 상태의 종료 처리
-        Action onOut = mOnOut;
-        mOnOut = null;
-        if (onOut != null)
-        {
-            onOut();
-        }
-
-        mPreState = mCurrentState;
-        mCurrentState = _next;
-        mOnOut = _onOut;
+        mFsm.ChangeState(_next, _onOut);
     }
 
-    /// <summary>
-    /// Runs the current state's out action and leaves it for State.ForceOut.
-    /// </summary>
     public void ForceOut()
     {
-        ChangeState(State.ForceOut, null);
+        mFsm.ForceOut();
     }
 }

@@ -143,15 +143,7 @@ public class PSoundManager : MonoBehaviour
     // 실제 시간으로 볼륨 변경 (timeScale 0 에서도 진행)
     private IEnumerator Co_Volume(float _to, float _time, bool _stopAtEnd)
     {
-        float from = mBgmSource.volume;
-        float t = 0;
-        while (t < _time)
-        {
-            mBgmSource.volume = Mathf.Lerp(from, _to, t / _time);
-            yield return null;
-            t += Time.unscaledDeltaTime;
-        }
-        mBgmSource.volume = _to;
+        yield return PUtil.Co_Lerp(mBgmSource.volume, _to, _time, v => mBgmSource.volume = v);
 
         if (_stopAtEnd)
         {

@@ -8,24 +8,17 @@ public class PUiRoot : MonoBehaviour
 {
     public static PUiRoot Ins { get; private set; }
 
-    private Transform mTransform;
-
     public Transform Transform
     {
         get
         {
-            if (mTransform == null)
-            {
-                mTransform = transform;
-            }
-            return mTransform;
+            return transform;
         }
     }
 
     void Awake()
     {
         Ins = this;
-        mTransform = transform;
     }
 
     void OnDestroy()

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,7 +8,7 @@ public class PUiSuperBlind : MonoBehaviour
 {
     public static PUiSuperBlind ins { get; private set; }
 
-    private List<GameObject> mKeys = new List<GameObject>();
+    private GameLock mLock = new GameLock();
 
     /// <summary>
     /// Creates the instance once under PUiRoot. Call this before using ins.
@@ -38,16 +37,13 @@ public class PUiSuperBlind : MonoBehaviour
     {
         get
         {
-            return mKeys.Count > 0;
+            return mLock.isLock;
         }
     }
 
     public void BringIn(GameObject _onwer)
     {
-        if (!mKeys.Contains(_onwer))
-        {
-            mKeys.Add(_onwer);
-        }
+        mLock.Lock(_onwer);
 
         if (!gameObject.activeSelf)
         {
@@ -57,9 +53,9 @@ public class PUiSuperBlind : MonoBehaviour
 
     public void DissMiss(GameObject _onwer)
     {
-        mKeys.Remove(_onwer);
+        mLock.UnLock(_onwer);
 
-        if (mKeys.Count <= 0 && gameObject.activeSelf)
+        if (!mLock.isLock && gameObject.activeSelf)
         {
             gameObject.SetActive(false);
         }

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using System;
+using System.Collections;
 using System.Globalization;
 using UnityEngine;
 
@@ -152,9 +153,17 @@ public class PUtil
         return _value.ToString("#,##0", CultureInfo.InvariantCulture);
     }
 
-    public static string ToMoney(long _value)
+    /// <summary>
+    /// _time 초 동안 _from 에서 _to 로 값을 바꿔 _set 에 넘긴다. 실제 시간으로 진행 (게임 속도 0 에서도), 끝은 _to.
+    /// </summary>
+    public static IEnumerator Co_Lerp(float _from, float _to, float _time, Action<float> _set)
     {
-        return _value.ToString("#,##0", CultureInfo.InvariantCulture);
+        for (float t = 0; t < _time; t += Time.unscaledDeltaTime)
+        {
+            _set(Mathf.Lerp(_from, _to, t / _time));
+            yield return null;
+        }
+        _set(_to);
     }
 
     /// <summary>

@@ -49,27 +49,6 @@ public class PlayManager : MonoBehaviour
 
     #region [Setting]
 
-    /// <summary>
-    /// 설정 차트 값. 차트에 없으면 기본값.
-    /// </summary>
-    internal static float SettingFloat(string _name, float _default)
-    {
-        if (Chart_Setting.dicData.ContainsKey(_name))
-        {
-            return Chart_Setting.GetFloat(_name);
-        }
-        return _default;
-    }
-
-    internal static int SettingInt(string _name, int _default)
-    {
-        if (Chart_Setting.dicData.ContainsKey(_name))
-        {
-            return Chart_Setting.GetInt(_name);
-        }
-        return _default;
-    }
-
     float mJudgePerfect;
     float mJudgeGood;
     float mJudgeBad;
@@ -79,12 +58,12 @@ public class PlayManager : MonoBehaviour
 
     void ReadSetting()
     {
-        mJudgePerfect = SettingFloat("play_judge_perfect", 0.06f);
-        mJudgeGood = SettingFloat("play_judge_good", 0.12f);
-        mJudgeBad = SettingFloat("play_judge_bad", 0.2f);
-        mDashEnergyPerfect = SettingInt("play_dash_energy_perfect", 25);
-        mDashEnergyGood = SettingInt("play_dash_energy_good", 15);
-        mDashStickCount = SettingInt("play_dash_stick_count", 5);
+        mJudgePerfect = Chart_Setting.GetFloat("play_judge_perfect");
+        mJudgeGood = Chart_Setting.GetFloat("play_judge_good");
+        mJudgeBad = Chart_Setting.GetFloat("play_judge_bad");
+        mDashEnergyPerfect = Chart_Setting.GetInt("play_dash_energy_perfect");
+        mDashEnergyGood = Chart_Setting.GetInt("play_dash_energy_good");
+        mDashStickCount = Chart_Setting.GetInt("play_dash_stick_count");
     }
 
     #endregion
@@ -148,7 +127,7 @@ public class PlayManager : MonoBehaviour
         playerInfo.SetDashUsedCount(0);
         playerInfo.dashCount = 0;
         playerInfo.dashEnergy = 0;
-        playerInfo.SetLife(SettingFloat("play_life_max", 100f), difficulty);
+        playerInfo.SetLife(Chart_Setting.GetFloat("play_life_max"), difficulty);
 
         // 도미노 줄
         var stageData = StageData.Load(LocalPlayer.ins.selectedChapter, LocalPlayer.ins.selectedStage);
@@ -156,7 +135,7 @@ public class PlayManager : MonoBehaviour
 
         // 체력 타이머
         heartTimer = gameObject.AddComponent<HeartTimer>();
-        heartTimer.Initlize(this, SettingFloat("play_heart_interval", 1f), SettingFloat("play_heart_damage", 2f));
+        heartTimer.Initlize(this, Chart_Setting.GetFloat("play_heart_interval"), Chart_Setting.GetFloat("play_heart_damage"));
 
         // 달리는애
         var first = pipeRoot.GetFirstDominoPackInFirstPipe();
@@ -370,7 +349,7 @@ public class PlayManager : MonoBehaviour
         DominoRotationManager.Ins.SpeedEffect(_type);
 
         ShowCombo();
-        UiSystemMessage.Ins.ShowMessage(JudgeName(_type));
+        UiSystemMessage.Ins.ShowMessage(GameDesc.JudgeName(_type));
 
         switch (_type)
         {
@@ -395,16 +374,6 @@ public class PlayManager : MonoBehaviour
         {
             GameEnd_00(true);
         }
-    }
-
-    string JudgeName(HitJudgeType _type)
-    {
-        Chart_Judege_Data data;
-        if (Chart_Judge.dicData.TryGetValue(_type, out data) && !string.IsNullOrEmpty(data.name))
-        {
-            return data.name;
-        }
-        return _type.ToString();
     }
 
     void ShowCombo()

@@ -20,7 +20,6 @@ public class UiAsk : UiPopup5
     public GameObject goNo;
     public GameObject goCancel;
 
-    private AskMode mMode;
     private Action<AskResult> mOnResult;
     private Queue<Action> mPending = new Queue<Action>();
 
@@ -59,7 +58,6 @@ public class UiAsk : UiPopup5
     {
         Ask(() =>
         {
-            mMode = AskMode.Message;
             mOnResult = _onResult;
 
             lbTitle.text = _title;
@@ -73,7 +71,6 @@ public class UiAsk : UiPopup5
     {
         Ask(() =>
         {
-            mMode = AskMode.BuyStage;
             mOnResult = _onResult;
 
             GameMoney cost = GameCost.GetStageOpenCost(_chapter, _stage);
@@ -90,7 +87,6 @@ public class UiAsk : UiPopup5
     {
         Ask(() =>
         {
-            mMode = AskMode.BuyCharacter;
             mOnResult = _onResult;
 
             Chart_Character_Data data = Chart_Character.dicData[_characterId];

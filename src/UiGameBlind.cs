@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,7 +15,7 @@ public class UiGameBlind : MonoBehaviour
 
     private FSM mFsm = new FSM();
 
-    private List<MonoBehaviour> mKeys = new List<MonoBehaviour>();
+    private GameLock mLock = new GameLock();
 
     /// <summary>
     /// Creates the instance once under PUiRoot. Call this before using ins.
@@ -41,10 +40,7 @@ public class UiGameBlind : MonoBehaviour
 
     public void In_BringIn(MonoBehaviour _onwer)
     {
-        if (!mKeys.Contains(_onwer))
-        {
-            mKeys.Add(_onwer);
-        }
+        mLock.Lock(_onwer);
 
         if (mFsm.currentState != State.BRING_IN)
         {
@@ -56,9 +52,9 @@ public class UiGameBlind : MonoBehaviour
 
     public void In_DissMiss(MonoBehaviour _onwer)
     {
-        mKeys.Remove(_onwer);
+        mLock.UnLock(_onwer);
 
-        if (mKeys.Count <= 0 && mFsm.currentState == State.BRING_IN)
+        if (!mLock.isLock && mFsm.currentState == State.BRING_IN)
         {
             mFsm.ChangeState(State.DISS_MISS, StopAllCoroutines);
             StartCoroutine(Co_Fade(0, true));
@@ -68,15 +64,7 @@ public class UiGameBlind : MonoBehaviour
     // 실제 시간으로 진행 (게임 속도 0 에서도)
     private IEnumerator Co_Fade(float _to, bool _hideAtEnd)
     {
-        float from = mPanel.alpha;
-        float t = 0;
-        while (t < fadeTime)
-        {
-            mPanel.alpha = Mathf.Lerp(from, _to, t / fadeTime);
-            yield return null;
-            t += Time.unscaledDeltaTime;
-        }
-        mPanel.alpha = _to;
+        yield return PUtil.Co_Lerp(mPanel.alpha, _to, fadeTime, a => mPanel.alpha = a);
 
         if (_hideAtEnd)
         {

@@ -10,9 +10,8 @@ public class UiResult : UiPopup5
     public static UiResult Ins { get; private set; }
 
     /// <summary>
-    /// 챕터 하나의 스테이지 수, 챕터 수
+    /// 챕터 수
     /// </summary>
-    public int stageCountInChapter = 10;
     public int chapterCount = 10;
 
     public UILabel lbTitle;
@@ -64,10 +63,10 @@ public class UiResult : UiPopup5
         // STAGE CLEAR / TIME OVER
         lbTitle.text = GameManager.Ins.isStageClear ? Chart_Lng.Get(300) : Chart_Lng.Get(301);
         lbScore.text = string.Format("{0} {1}", Chart_Lng.Get(302), PUtil.ToMoney(info.totalScore));
-        lbPerfect.text = string.Format("{0} {1}", JudgeName(HitJudgeType.Perfect), judge.perfect);
-        lbGood.text = string.Format("{0} {1}", JudgeName(HitJudgeType.Good), judge.good);
-        lbBad.text = string.Format("{0} {1}", JudgeName(HitJudgeType.Bad), judge.bad);
-        lbMiss.text = string.Format("{0} {1}", JudgeName(HitJudgeType.Miss), judge.miss);
+        lbPerfect.text = string.Format("{0} {1}", GameDesc.JudgeName(HitJudgeType.Perfect), judge.perfect);
+        lbGood.text = string.Format("{0} {1}", GameDesc.JudgeName(HitJudgeType.Good), judge.good);
+        lbBad.text = string.Format("{0} {1}", GameDesc.JudgeName(HitJudgeType.Bad), judge.bad);
+        lbMiss.text = string.Format("{0} {1}", GameDesc.JudgeName(HitJudgeType.Miss), judge.miss);
         lbMaxCombo.text = string.Format("{0} {1}", Chart_Lng.Get(307), judge.maxCombo);
         lbDash.text = string.Format("{0} {1}", Chart_Lng.Get(308), info.GetDashUsedCount());
         lbGoldChapter.text = string.Format("{0} {1}", Chart_Lng.Get(309), PUtil.ToMoney(info.gold_chapter));
@@ -77,16 +76,6 @@ public class UiResult : UiPopup5
 
         goGainCoin.SetActive(true);
         goMenu.SetActive(false);
-    }
-
-    string JudgeName(HitJudgeType _type)
-    {
-        Chart_Judege_Data data;
-        if (Chart_Judge.dicData.TryGetValue(_type, out data) && !string.IsNullOrEmpty(data.name))
-        {
-            return data.name;
-        }
-        return _type.ToString();
     }
 
     private void Update_Lng()
@@ -114,7 +103,7 @@ public class UiResult : UiPopup5
     {
         _chapter = LocalPlayer.ins.selectedChapter;
         _stage = LocalPlayer.ins.selectedStage + 1;
-        if (_stage > stageCountInChapter)
+        if (_stage > Inven_Chapter.STAGE_COUNT)
         {
             _chapter++;
             _stage = 1;

@@ -78,15 +78,7 @@ public class UiSceneBlind : MonoBehaviour
 
     private IEnumerator Co_Fade(float _to, bool _hideAtEnd, Action _onEnd)
     {
-        float from = mPanel.alpha;
-        float t = 0;
-        while (t < fadeTime)
-        {
-            mPanel.alpha = Mathf.Lerp(from, _to, t / fadeTime);
-            yield return null;
-            t += Time.unscaledDeltaTime;
-        }
-        mPanel.alpha = _to;
+        yield return PUtil.Co_Lerp(mPanel.alpha, _to, fadeTime, a => mPanel.alpha = a);
 
         if (_hideAtEnd)
         {

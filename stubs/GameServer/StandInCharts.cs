@@ -16,27 +16,21 @@ namespace GameServer
             mResourcesFolder = resourcesFolder ?? "";
         }
 
-        /// <summary>The rows of Chart/&lt;name&gt; (.json, else .txt); empty when the file is missing.</summary>
+        /// <summary>The rows of Chart/&lt;name&gt;.json; empty when the file is missing.</summary>
         public List<ChartRow> Read(string name)
         {
             var rows = new List<ChartRow>();
-            foreach (var ext in new[] { ".json", ".txt" })
+            var path = Path.Combine(mResourcesFolder, "Chart", name + ".json");
+            if (!File.Exists(path)) return rows;
+            using (var doc = JsonDocument.Parse(File.ReadAllText(path)))
             {
-                var path = Path.Combine(mResourcesFolder, "Chart", name + ext);
-                if (!File.Exists(path)) continue;
-                using (var doc = JsonDocument.Parse(File.ReadAllText(path), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+                foreach (var e in doc.RootElement.EnumerateArray())
                 {
-                    if (doc.RootElement.ValueKind != JsonValueKind.Array) return rows;
-                    foreach (var e in doc.RootElement.EnumerateArray())
-                    {
-                        if (e.ValueKind != JsonValueKind.Object) continue;
-                        var row = new ChartRow();
-                        foreach (var p in e.EnumerateObject())
-                            row.values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText();
-                        rows.Add(row);
-                    }
+                    var row = new ChartRow();
+                    foreach (var p in e.EnumerateObject())
+                        row.values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText();
+                    rows.Add(row);
                 }
-                return rows;
             }
             return rows;
         }

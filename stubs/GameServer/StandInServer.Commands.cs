@@ -14,7 +14,7 @@ namespace GameServer
         const int BASE_CHARACTER = 1;
 
         // eItemCategory
-        const int CAT_GEM = 1, CAT_GOLD = 2, CAT_MPAY = 3, CAT_CHARACTER = 4, CAT_BGM = 5, CAT_GAMESKIN = 6;
+        const int CAT_GEM = 1, CAT_GOLD = 2, CAT_CHARACTER = 4, CAT_BGM = 5, CAT_GAMESKIN = 6;
 
         Dictionary<string, object> Dispatch(Req r)
         {

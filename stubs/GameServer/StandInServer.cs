@@ -80,7 +80,6 @@ namespace GameServer
         public string MpayUrl { get { return Url == null ? null : Url + "mpay/"; } }
         /// <summary>The language pack host: any path under it answers the pack file.</summary>
         public string PackUrlHost { get { return Url == null ? null : Url + "files-domi/"; } }
-        public int Port { get; private set; }
         public bool IsRunning { get { return mListener != null && mListener.IsListening; } }
 
         public void Start(int port = 0)
@@ -106,7 +105,6 @@ namespace GameServer
                     continue;
                 }
                 mListener = l;
-                Port = p;
                 Url = "http://127.0.0.1:" + p + "/";
                 mThread = new Thread(Loop) { IsBackground = true, Name = "GameServer.StandIn" };
                 mThread.Start(l);
@@ -253,15 +251,6 @@ namespace GameServer
             }
         }
 
-        public StandInPlayer FindPlayerByUserCode(string userCode)
-        {
-            lock (mLock)
-            {
-                var p = FindUser(userCode);
-                return p == null ? null : p.Copy();
-            }
-        }
-
         public StandInPlayer FindPlayerBySnsKey(string snsKey)
         {
             lock (mLock)
@@ -333,7 +322,6 @@ namespace GameServer
             public Req(string body)
             {
                 body = (body ?? "").Trim();
-                if (body.Length > 0 && body[0] != '{') body = FromForm(body);
                 using (var doc = JsonDocument.Parse(body.Length == 0 ? "{}" : body))
                 {
                     foreach (var p in doc.RootElement.EnumerateObject())
@@ -349,23 +337,6 @@ namespace GameServer
                     }
                 }
                 cmd = this["cmd"];
-            }
-
-            /// <summary>A url-encoded body: the JSON itself, a form field holding the JSON, or plain form fields.</summary>
-            static string FromForm(string body)
-            {
-                var decoded = Uri.UnescapeDataString(body.Replace('+', ' '));
-                if (decoded.TrimStart().StartsWith("{")) return decoded.Trim();
-                var fields = new Dictionary<string, string>();
-                foreach (var pair in body.Split('&'))
-                {
-                    int eq = pair.IndexOf('=');
-                    var k = Uri.UnescapeDataString((eq < 0 ? pair : pair.Substring(0, eq)).Replace('+', ' '));
-                    var v = eq < 0 ? "" : Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
-                    if (v.TrimStart().StartsWith("{")) return v.Trim();
-                    fields[k] = v;
-                }
-                return JsonSerializer.Serialize(fields);
             }
 
             public string this[string name]

@@ -9,8 +9,6 @@ namespace ToolShed.Android.OS
 {
     public class VibrationEffect
     {
-        public const int DEFAULT_AMPLITUDE = -1;
-
         public long milliseconds { get; private set; }
         public int amplitude { get; private set; }
 

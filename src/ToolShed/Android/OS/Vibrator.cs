@@ -27,7 +27,7 @@ namespace ToolShed.Android.OS
         }
 
         /// <summary>
-        /// amplitude: 1-255, or -1 (VibrationEffect.DEFAULT_AMPLITUDE) for the device default.
+        /// amplitude: 1-255, or -1 for the device default.
         /// </summary>
         public static void Vibrate(long milliseconds, int amplitude)
         {
