@@ -15,7 +15,7 @@ public class AppSetting
     /// </summary>
     public static string SERVER_URL = "http://127.0.0.1:8080/";
     public static string MPAY_SERVER_URL = "http://127.0.0.1:8080/mpay/";
-    public static string PACK_URL_HOST = "http://127.0.0.1:8080/files-domi/";
+    public static string PACK_URL_HOST = "http://203.0.113.10/files-domi/";
     public const string BUNDLE_VERSION = "1.0.10";
     public const int VERSION_CODE = 11;
     public const int TUTORIAL_DOWNLOAD_VERSION = 302;

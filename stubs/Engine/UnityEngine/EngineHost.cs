@@ -91,7 +91,9 @@ namespace UnityEngine
         // ---- the frame driver ----
         public static void Step(float dt = DefaultFrame)
         {
-            UnityWebRequest.WaitInFlight(TimeSpan.FromSeconds(dt));
+            // Requests in flight are waited for (up to 5 s of real time), so what a frame sees never depends
+            // on how busy this machine is.
+            UnityWebRequest.WaitInFlight(TimeSpan.FromSeconds(5));
             Runtime.Frame(dt);
             if (pendingError != null) { var e = pendingError; pendingError = null; throw new Exception("game code threw", e); }
         }
