@@ -66,10 +66,10 @@ public class TitleTests : PlayerTest
         Assert.Contains(Msg.Server_NullName, Run("click UiAsk.BtnYes", "input UiNickName ", "click UiNickName.BtnMakeNickName", "show UiAsk"));
         Assert.Equal("", Assert.Single(start.server.Players).NickName);
 
-        var main = Run("click UiAsk.BtnYes", "input UiNickName Domi7", "click UiNickName.BtnMakeNickName", "wait 5", "show UiCharacterSelect");
-        Assert.NotNull(start.server.FindPlayerByNickname("Domi7"));
+        var main = Run("click UiAsk.BtnYes", "input UiNickName Player7", "click UiNickName.BtnMakeNickName", "wait 5", "show UiCharacterSelect");
+        Assert.NotNull(start.server.FindPlayerByNickname("Player7"));
         Assert.Equal("Main", EngineHost.ActiveSceneName);
-        Assert.Contains("Domi7", main);
+        Assert.Contains("Player7", main);
     }
 
     [Fact]
