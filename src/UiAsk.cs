@@ -94,7 +94,7 @@ public class UiAsk : UiPopup5
             lbTitle.text = Msg.Notice;
             lbText.text = Chart_Lng.Get(data.name_id);
             goCost.SetActive(true);
-            lbCost.text = string.Format("{0} {1}", PUtil.ToMoney(data.GetCost()), data.IsJemCharacter() ? MoneyType.Jem : MoneyType.MirodorCash);
+            lbCost.text = string.Format("{0} {1}", PUtil.ToMoney(data.GetCost()), data.IsJemCharacter() ? Msg.ITEM_NAME_GEM : MoneyType.MirodorCash.ToString());
             SetButtons(AskType.YesNoCancel);
         });
     }

@@ -26,7 +26,7 @@ public class FrameworkTests : PlayerTest
             "click UiShop_Char_Item#1.BtnClick");
         var ask = Run("show UiAsk");
         Assert.Contains("lbText: Bunny", ask);
-        Assert.Contains("lbCost: 100 Jem", ask);
+        Assert.Contains("lbCost: 100 Gems", ask);
 
         // No, and the back key (Cancel): the question closes, nothing is bought, the shop stays.
         Run("click UiAsk.BtnNo", "click UiShop_Char_Item#1.BtnClick", "key escape");

@@ -138,7 +138,7 @@ public class MainTests : PlayerTest
         Server(p => p.Gem = 500);
         Relogin();
         Run("click UiBottomMene.Btn_Shop", "click UiShop_Menu_Item@TabCharJem.BtnClick");
-        Assert.Contains("lbCost: 100 Jem", Run("click UiShop_Char_Item@02.BtnClick", "show UiAsk"));
+        Assert.Contains("lbCost: 100 Gems", Run("click UiShop_Char_Item@02.BtnClick", "show UiAsk"));
         Run("click UiAsk.BtnYes");
         Assert.Contains(2, Me.Characters);
         Assert.Equal(400, Me.Gem);

@@ -65,8 +65,9 @@ public class TitleTests : PlayerTest
         Assert.Contains(Msg.Server_NotUseSpecialText, Run("click UiAsk.BtnYes", "input UiNickName Ab#cd", "click UiNickName.BtnMakeNickName", "show UiAsk"));
         Assert.Contains(Msg.Server_NullName, Run("click UiAsk.BtnYes", "input UiNickName ", "click UiNickName.BtnMakeNickName", "show UiAsk"));
         Assert.Equal("", Assert.Single(start.server.Players).NickName);
+        Assert.Contains("UiNickName", Run("click UiAsk.BtnYes", "key escape", "wait 3", "show"));   // no way past it without a name
 
-        var main = Run("click UiAsk.BtnYes", "input UiNickName Player7", "click UiNickName.BtnMakeNickName", "wait 5", "show UiCharacterSelect");
+        var main = Run("input UiNickName Player7", "click UiNickName.BtnMakeNickName", "wait 5", "show UiCharacterSelect");
         Assert.NotNull(start.server.FindPlayerByNickname("Player7"));
         Assert.Equal("Main", EngineHost.ActiveSceneName);
         Assert.Contains("Player7", main);
