@@ -166,6 +166,7 @@ public class UiGacha : MonoBehaviour
         m_goResult.SetActive(true);
         m_resultIcon.spriteName = _chart.icon_name;
         m_lbResultName.text = Chart_Lng.Get(_chart.name_id);
-        m_lbResultValue.text = PUtil.ToMoney(_d.valueInt);
+        // 캐릭터는 value 가 id 라서 한 개로 보인다
+        m_lbResultValue.text = PUtil.ToMoney((eItemCategory)int.Parse(_d.type) == eItemCategory.Character ? 1 : _d.valueInt);
     }
 }
