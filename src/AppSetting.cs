@@ -10,8 +10,7 @@ public class AppSetting
     /// </summary>
     public static string KEYSTORE_PATH = Application.dataPath + "/../_keyStore/domidomi.keystore";
     /// <summary>
-    /// Game server, wallet (MPay) server and language pack host addresses. The start and the tests point
-    /// them at the stand-in.
+    /// Game server, wallet (MPay) server and language pack host addresses.
     /// </summary>
     public static string SERVER_URL = "http://127.0.0.1:8080/";
     public static string MPAY_SERVER_URL = "http://127.0.0.1:8080/mpay/";

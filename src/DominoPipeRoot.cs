@@ -12,7 +12,6 @@ public class DominoPipeRoot : MonoBehaviour
     List<DominoPack> mPacks = new List<DominoPack>();
 
     public DominoPack firstDominoPack { get; private set; }
-    public DominoPack lastDominoPack { get; private set; }
 
     void Awake()
     {
@@ -40,14 +39,6 @@ public class DominoPipeRoot : MonoBehaviour
         get
         {
             return mPacks.Count;
-        }
-    }
-
-    public List<DominoPack> packs
-    {
-        get
-        {
-            return mPacks;
         }
     }
 
@@ -97,7 +88,6 @@ public class DominoPipeRoot : MonoBehaviour
         if (mPacks.Count > 0)
         {
             firstDominoPack = mPacks[0];
-            lastDominoPack = mPacks[mPacks.Count - 1];
         }
     }
 

@@ -32,6 +32,7 @@ public class Msg
     public static string MODE_STAGE { get { return Chart_Lng.Get(40); } }   // 스테이지 모드
     public static string STAGE_INFO_MYSCORE { get { return Chart_Lng.Get(41); } }   // 내 점수 {0}
     public static string TUTO_FIRST_COMPLETE_TUTORIAL_FOR_STAGE { get { return Chart_Lng.Get(42); } }   // 튜토리얼 먼저 {0}-{1}
+    public static string ASK_BUY_STAGE { get { return Chart_Lng.Get(43); } }   // 스테이지 구매 {0}-{1}
     public static string OPTION_BGM { get { return Chart_Lng.Get(50); } }   // 배경음
     public static string OPTION_SOUND_EFFECT { get { return Chart_Lng.Get(51); } }   // 효과음
     public static string OPTION_VIBRATOR { get { return Chart_Lng.Get(52); } }   // 진동
@@ -49,6 +50,8 @@ public class Msg
     public static string RANK_ID { get { return Chart_Lng.Get(71); } }   // 아이디
     public static string RANK_SCORE { get { return Chart_Lng.Get(72); } }   // 점수
     public static string RANK_MYRANK { get { return Chart_Lng.Get(73); } }   // 내 순위
+    public static string DAILY_REWARD_WEEK { get { return Chart_Lng.Get(75); } }   // 출석 주 {0}
+    public static string DAILY_REWARD_DAY { get { return Chart_Lng.Get(76); } }   // 출석 날 {0}
     public static string SHOP_ADS_FOR_JEM { get { return Chart_Lng.Get(80); } }   // 광고 보고 보석
     public static string SHOP_ALREADY_HAVE { get { return Chart_Lng.Get(81); } }   // 이미 가짐
     public static string ERR_MPAY_NEED_ACOUNT { get { return Chart_Lng.Get(85); } }   // MPay 계정 필요
@@ -67,6 +70,7 @@ public class Msg
     public static string MINIGAME_SIZEUP_DESC { get { return Chart_Lng.Get(107); } }   // 미니게임 커지기 설명
     public static string ITEM_NAME_GEM { get { return Chart_Lng.Get(200); } }   // 아이템 이름: 보석
     public static string ITEM_NAME_GOLD { get { return Chart_Lng.Get(201); } }   // 아이템 이름: 골드
+    public static string ITEM_NAME_MPAY { get { return Chart_Lng.Get(205); } }   // 아이템 이름: MPay
     public static string ITEM_GET_ADS { get { return Chart_Lng.Get(202); } }   // 광고 보상 {0}{1}: 수량, 이름
     public static string ITEM_GET_SHOP { get { return Chart_Lng.Get(203); } }   // 구매 {0}{1}
     public static string ITEM_GET_REWARD { get { return Chart_Lng.Get(204); } }   // 보상 {0}{1}

@@ -1195,14 +1195,6 @@ public class NetManager : MonoBehaviour
         });
     }
 
-    // use-mpay
-    public void BuyCharacter_MPay_Send(string _mno, string _amount, string _market_price, Action<PResult> _onFinish)
-    {
-        var _data = new SData_BuyCharacter_MPay();
-        _data.SetData(_mno, _amount, _market_price);
-        Send<RData_BuyCharacter_MPay>(eServerTarget.MPAY, _data, _onFinish, null);
-    }
-
     //-----------------------------------------------------
     //        보내기
     //-----------------------------------------------------

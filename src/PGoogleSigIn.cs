@@ -70,7 +70,6 @@ public class PGoogleSigIn : MonoBehaviour
             return;
         }
 
-        // An answer already there is read at once, so the next Update sees it (no wait on a pool thread).
         GoogleSignIn.DefaultInstance.SignIn().ContinueWith(OnAuthenticationFinishedSync, TaskContinuationOptions.ExecuteSynchronously);
     }
 
@@ -110,13 +109,8 @@ public class PGoogleSigIn : MonoBehaviour
 
     internal void OnAuthenticationFinishedSync(Task<GoogleSignInUser> task)
     {
-        // Runs off the main thread: the result is filled before Update may read it.
-        ReadAuthenticationResult(task);
         mHasResult = true;
-    }
 
-    void ReadAuthenticationResult(Task<GoogleSignInUser> task)
-    {
         if (task.IsFaulted)
         {
             if (task.Exception != null && string.IsNullOrEmpty(task.Exception.Message) == false)

@@ -30,7 +30,7 @@ public abstract class TutorialBase : MonoBehaviour
 
     protected static string WatchedKey(int _stage)
     {
-        return "FLAG_STAGE_TUTORIAL_WATCHED" + _stage;
+        return Const.FLAG_STAGE_TUTORIAL_WATCHED + _stage;
     }
 
     protected static T Ready<T>() where T : TutorialBase

@@ -76,9 +76,9 @@ public class UiAsk : UiPopup5
             GameMoney cost = GameCost.GetStageOpenCost(_chapter, _stage);
 
             lbTitle.text = Msg.Notice;
-            lbText.text = string.Format("Stage {0}-{1}", _chapter, _stage);
+            lbText.text = string.Format(Msg.ASK_BUY_STAGE, _chapter, _stage);
             goCost.SetActive(true);
-            lbCost.text = string.Format("{0} {1}", PUtil.ToMoney(cost.cost), cost.moneyType);
+            lbCost.text = string.Format("{0} {1}", PUtil.ToMoney(cost.cost), Msg.ITEM_NAME_GOLD);
             SetButtons(AskType.YesNoCancel);
         });
     }
@@ -94,7 +94,7 @@ public class UiAsk : UiPopup5
             lbTitle.text = Msg.Notice;
             lbText.text = Chart_Lng.Get(data.name_id);
             goCost.SetActive(true);
-            lbCost.text = string.Format("{0} {1}", PUtil.ToMoney(data.GetCost()), data.IsJemCharacter() ? Msg.ITEM_NAME_GEM : MoneyType.MirodorCash.ToString());
+            lbCost.text = string.Format("{0} {1}", PUtil.ToMoney(data.GetCost()), data.IsJemCharacter() ? Msg.ITEM_NAME_GEM : Msg.ITEM_NAME_MPAY);
             SetButtons(AskType.YesNoCancel);
         });
     }
@@ -133,11 +133,6 @@ public class UiAsk : UiPopup5
     }
 
     public void BtnCancel()
-    {
-        Answer(AskResult.Cancel);
-    }
-
-    public void BtnClose()
     {
         Answer(AskResult.Cancel);
     }

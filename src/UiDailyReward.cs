@@ -41,8 +41,8 @@ public class UiDailyReward : UiPopup5
     {
         var _check = NetManager.last_rdata_daily_reward_check;
 
-        m_lbWeek.text = string.Format("WEEK {0}", _check.week);
-        m_lbToday.text = string.Format("DAY {0}", _check.day);
+        m_lbWeek.text = string.Format(Msg.DAILY_REWARD_WEEK, _check.week);
+        m_lbToday.text = string.Format(Msg.DAILY_REWARD_DAY, _check.day);
 
         for (int i = 0; i < m_items.Count; i++)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -24,12 +25,12 @@ public class UiDailyRewardItem : MonoBehaviour
     /// </summary>
     public void SetInfo(Chart_DailyReward_Data _data, int _today)
     {
-        lbDay.text = string.Format("DAY {0}", day);
+        lbDay.text = string.Format(Msg.DAILY_REWARD_DAY, day);
 
         // Gems show their icon when the day has any; a day with both shows both amounts.
         icon.spriteName = _data.reward_gem > 0 ? "Jem_base" : "Ui_Shop_Icon_Coins";
 
-        var _parts = new System.Collections.Generic.List<string>();
+        var _parts = new List<string>();
         if (_data.reward_gold > 0) _parts.Add(PUtil.ToMoney(_data.reward_gold) + " " + Msg.ITEM_NAME_GOLD);
         if (_data.reward_gem > 0) _parts.Add(PUtil.ToMoney(_data.reward_gem) + " " + Msg.ITEM_NAME_GEM);
         lbReward.text = string.Join(" + ", _parts.ToArray());

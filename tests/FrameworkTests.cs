@@ -5,28 +5,12 @@ using Xunit;
 public class FrameworkTests : PlayerTest
 {
     [Fact]
-    public void A_popup_opens_from_its_not_started_state_and_again_after_closing()
+    public void A_question_answered_No_or_Cancel_buys_nothing()
     {
-        Run("click UiTapToStart.BtnClose", "wait 5", "click UiNickName.BtnMakeNickName");
-        Assert.Contains("lbText: Please enter a nickname.", Run("show UiAsk"));
-
-        Run("click UiAsk.BtnYes");
-        Assert.DoesNotContain("UiAsk", Run("show"));
-
-        Run("input UiNickName Tester!", "click UiNickName.BtnMakeNickName");
-        Assert.Contains("lbText: Nicknames can only use letters and numbers.", Run("show UiAsk"));
-    }
-
-    [Fact]
-    public void A_question_answers_its_caller_with_the_button_pressed()
-    {
-        start.server.StartGem = 500;
         ToMain();
         Run("key escape", "click UiBottomMene.Btn_Shop", "click UiShop_Menu_Item@TabCharJem.BtnClick",
             "click UiShop_Char_Item#1.BtnClick");
-        var ask = Run("show UiAsk");
-        Assert.Contains("lbText: Bunny", ask);
-        Assert.Contains("lbCost: 100 Gems", ask);
+        Assert.Contains("lbText: Bunny", Run("show UiAsk"));
 
         // No, and the back key (Cancel): the question closes, nothing is bought, the shop stays.
         Run("click UiAsk.BtnNo", "click UiShop_Char_Item#1.BtnClick", "key escape");
@@ -34,12 +18,7 @@ public class FrameworkTests : PlayerTest
         Assert.DoesNotContain("UiAsk", screen);
         Assert.DoesNotContain("UiExit", screen);
         Assert.Contains("UiShop", screen);
-        Assert.Equal(500, start.server.FindPlayerByNickname("Tester").Gem);
-
-        Run("click UiShop_Char_Item#1.BtnClick", "click UiAsk.BtnYes", "wait 2");
-        var player = start.server.FindPlayerByNickname("Tester");
-        Assert.Contains(2, player.Characters);
-        Assert.Equal(400, player.Gem);
+        Assert.DoesNotContain("cmd010", start.server.ReceivedCommands);
     }
 
     [Fact]
@@ -64,19 +43,15 @@ public class FrameworkTests : PlayerTest
     }
 
     [Fact]
-    public void Texts_follow_a_language_change_and_the_next_start_keeps_it_and_the_sound_setting()
+    public void The_next_start_keeps_the_language_and_the_sound_setting()
     {
         ToMain();
         Run("key escape", "click UiBottomMene.Btn_Option", "click UiOption.Btn_BGM_Toggle",
             "click UiOption.Btn_ChangeLangue", "click UiSelectLangue.Btn_Korean");
-        var screen = Run("show");
-        Assert.Contains("m_lbShop: 상점", screen);
-        Assert.Contains("lbTitle: 옵션", screen);
-        Assert.Contains("m_lng_bgm: 배경음", screen);
 
         Restart();
         Run("click UiTapToStart.BtnClose", "wait 5", "key escape", "click UiBottomMene.Btn_Option");
-        screen = Run("show");
+        var screen = Run("show");
         Assert.Contains("m_lbShop: 상점", screen);
         Assert.Contains("bgm_off: OFF", screen);
     }

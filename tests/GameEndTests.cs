@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: stage challenge, mini-game, pause, game end and result, in-game tutorials.
+// Stage challenge, mini-game, pause, game end and result, in-game tutorials.
 public class GameEndTests : PlayerTest
 {
     static PlayManager Pm { get { return PlayManager.GetInstance(PlayerType.Local); } }

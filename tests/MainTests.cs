@@ -123,7 +123,7 @@ public class MainTests : PlayerTest
 
         Assert.Contains("lbText: Reward: 500 Gold.", Run("click UiRankReward.Btn_Gain", "show UiGetItem"));
         Assert.Equal(1500, Me.Gold);
-        Assert.Equal(start.server.Now().ToString("yyyy-MM-dd"), Me.RankRewardLastDate);
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Me.RankRewardLastDate);
         Assert.DoesNotContain("UiRankReward", Run("click UiGetItem.In_DissMiss", "click UiBottomMene.Btn_Shop", "click UiBottomMene.Btn_Rank", "show"));
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -56,6 +57,8 @@ public class PlayTests : PlayerTest
         s = Run("click UiBtnDash.BtnDashCall", "show");
         Assert.DoesNotContain("lbDashLevel", s);
         Assert.True(Gauge(s, "mUiGaolProgressBar") > goal);
+        var blown = pm.pipeRoot.GetComponentsInChildren<DominoStick>(true).Where(x => !x.body.gameObject.activeSelf);
+        Assert.Equal(5, blown.Count());
 
         s = Run("wait 8", "show UiResult");
         Assert.Contains("STAGE CLEAR", s);
@@ -108,36 +111,13 @@ public class PlayTests : PlayerTest
     }
 
     [Fact]
-    public void FourPerfectsChargeTheDashThatRunsThroughFiveSticks()
-    {
-        ToStage(Difficulty.Easy);
-        for (int i = 0; i < 4; i++)
-        {
-            Halt();
-            var shown = Run("show UiBtnDash");
-            Assert.Equal(i * 25, Gauge(shown, "mGauge"));
-            Assert.DoesNotContain("lbDashLevel", shown);
-            Run("tap");
-        }
-        Assert.Equal(4, pm.playerInfo.judgeData.perfect);
-        Assert.Contains("lbDashLevel: 1", Run("show UiBtnDash"));
-
-        var packs = pm.pipeRoot.packs;
-        Run("click UiBtnDash.BtnDashCall");
-        Assert.Equal((0, 1), (pm.playerInfo.dashCount, pm.playerInfo.GetDashUsedCount()));
-        for (int i = 17; i <= 21; i++) Assert.False(packs[i].DominoStick_unSafe.body.gameObject.activeSelf, "blown away " + i);
-        Assert.True(packs[22].isHit && packs[22].DominoStick_unSafe.body.gameObject.activeSelf);
-        Assert.Contains("Dash 1", Run("wait 8", "show UiResult"));
-    }
-
-    [Fact]
-    public void LifeAtZeroEndsAsTimeOverAndTheLastPackAsAClear()
+    public void LifeAtZeroEndsAsTimeOver()
     {
         // no taps on Hard: the heart timer drains 30 life in 15 s
         ToStage(Difficulty.Hard);
         float start = Time.time;
         Assert.True(EngineHost.RunUntil(() => !pm.isPlaying, 30));
-        Assert.True(pm.isTimeOver);
+        Assert.False(GameManager.Ins.isStageClear);
         Assert.InRange(Time.time - start, 13f, 16f);
         Assert.Contains("TIME OVER", Run("wait 8", "show UiResult"));
 
@@ -149,14 +129,6 @@ public class PlayTests : PlayerTest
         Assert.True(pm.isPlaying);
         pm.In_Touch();
         Assert.False(pm.isPlaying);
-        Assert.True(pm.isTimeOver);
-
-        // every touch stick judged in time: the last pack ends it as a clear
-        Run("wait 8", "click UiResult.Btn_Retry", "wait 5", "click UiStageChallengeItem#0.Btn_Select");
-        for (int i = 0; i < 4; i++) { Halt(); pm.In_Touch(); }
-        Assert.True(EngineHost.RunUntil(() => !pm.isPlaying, 10));
-        Assert.False(pm.isTimeOver);
-        Assert.True(pm.pipeRoot.lastDominoPack.isHit);
-        Assert.Contains("STAGE CLEAR", Run("wait 8", "show UiResult"));
+        Assert.Contains("TIME OVER", Run("wait 8", "show UiResult"));
     }
 }

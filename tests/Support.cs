@@ -26,6 +26,7 @@ public abstract class GameTest : IDisposable
         UiOption.m_versionTouch = 0;
         UnityEngine.Monetization.MonetizationStandIn.result = UnityEngine.Monetization.ShowResult.Finished;
         UnityEngine.Purchasing.StoreTestSwitch.paid = false;
+        Google.GoogleSignInTestIdentity.Cancel = false;
     }
 
     protected string Run(params string[] lines)
@@ -39,6 +40,8 @@ public abstract class GameTest : IDisposable
     {
         start.Dispose();
         try { Directory.Delete(data, true); } catch (IOException) { }
+        // game code that threw inside a message or a coroutine fails the test
+        Assert.Empty(EngineHost.Errors);
     }
 }
 

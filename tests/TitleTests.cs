@@ -58,6 +58,17 @@ public class TitleTests : PlayerTest
     }
 
     [Fact]
+    public void A_cancelled_sign_in_says_so_and_signs_in_again()
+    {
+        GoogleSignInTestIdentity.Cancel = true;
+        Assert.Contains(Msg.Server_Err_GoogleSiginCancel, Run("click UiTapToStart.BtnClose", "wait 5", "show UiAsk"));
+        Assert.DoesNotContain("cmd001", start.server.ReceivedCommands);
+
+        GoogleSignInTestIdentity.Cancel = false;
+        Assert.Contains("UiNickName", Run("click UiAsk.BtnYes", "wait 5", "show"));
+    }
+
+    [Fact]
     public void Nickname_refuses_bad_names_and_stores_a_good_one()
     {
         Run("click UiTapToStart.BtnClose", "wait 5");

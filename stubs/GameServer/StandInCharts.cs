@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 namespace GameServer
@@ -33,6 +34,12 @@ namespace GameServer
                 }
             }
             return rows;
+        }
+
+        /// <summary>The value of a row of Chart/setting.json by its name.</summary>
+        public int Setting(string name)
+        {
+            return Read("setting").First(x => x.Str("name") == name).Int("value");
         }
     }
 

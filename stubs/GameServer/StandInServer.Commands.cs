@@ -12,6 +12,11 @@ namespace GameServer
         const string BUY_TYPE_GOLD = "2";
         const string BUY_TYPE_MPAY = "3";
         const int BASE_CHARACTER = 1;
+        const int START_GOLD = 1000, START_GEM = 50;
+        const int CHEAT_GOLD = 10000, CHEAT_GEM = 1000;
+        const int ADS_PER_DAY = 5;
+        // a clear of a chapter's last stage opens the next chapter's first
+        const int STAGES_PER_CHAPTER = 10, CHAPTER_COUNT = 10;
 
         // eItemCategory
         const int CAT_GEM = 1, CAT_GOLD = 2, CAT_CHARACTER = 4, CAT_BGM = 5, CAT_GAMESKIN = 6;
@@ -44,7 +49,6 @@ namespace GameServer
                 case "cmd210": return Cheat(r);
                 case "get-mpay-mno": return MpayLogin(r);
                 case "mpay-balance": return MpayBalance(r);
-                case "use-mpay": return MpayUse(r);
                 default: return Answer(r.cmd, RESULT_UNKNOWN_CMD, "Unknown command: " + r.cmd);
             }
         }
@@ -67,7 +71,13 @@ namespace GameServer
 
         static string S(int v) { return v.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 
-        string Today { get { return Now().ToString("yyyy-MM-dd"); } }
+        static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
+
+        /// <summary>Gold to open a stage, from the setting chart as the game's GameCost reads it.</summary>
+        int StageOpenCost(int c, int s)
+        {
+            return c * mCharts.Setting("stage_open_cost_chapter") + s * mCharts.Setting("stage_open_cost_stage");
+        }
 
         /// <summary>The asking player, or null with the failure answer set.</summary>
         StandInPlayer User(Req r, out Dictionary<string, object> fail)
@@ -117,8 +127,8 @@ namespace GameServer
                     UserCode = S(mState.NextUserCode++),
                     SnsKind = snsKind,
                     SnsKey = snsKey,
-                    Gold = StartGold,
-                    Gem = StartGem,
+                    Gold = START_GOLD,
+                    Gem = START_GEM,
                     CharCode = BASE_CHARACTER,
                 };
                 p.Characters.Add(BASE_CHARACTER);
@@ -136,8 +146,8 @@ namespace GameServer
             a["push"] = p.Push ? "1" : "0";
             a["character"] = S(p.CharCode);
             a["login_key"] = p.LoginKey;
-            a["time"] = new DateTimeOffset(Now()).ToUnixTimeSeconds().ToString();
-            a["shop_flag"] = MpayOpen ? "1" : "0";
+            a["time"] = new DateTimeOffset(DateTime.Now).ToUnixTimeSeconds().ToString();
+            a["shop_flag"] = "1";
             a["is_update"] = IsOlder(r["app_version"], LatestVersionCode) ? "1" : "0";
             a["is_manage"] = Closed ? "1" : "0";
             return a;
@@ -269,7 +279,7 @@ namespace GameServer
                 p.AdsDate = Today;
                 p.AdsCount = 0;
             }
-            return p.AdsCount < AdsPerDay;
+            return p.AdsCount < ADS_PER_DAY;
         }
 
         Dictionary<string, object> BuyJemByAdsCheck(Req r)
@@ -287,8 +297,7 @@ namespace GameServer
             var p = User(r, out fail);
             if (p == null) return fail;
             if (!AdsLeft(p)) return Fail(r.cmd, "No more ad rewards today.");
-            var pack = mCharts.Read("chart_shop_jem").FirstOrDefault(x => x.Int("is_ads") == 1);
-            int reward = pack != null ? pack.Int("value") : AdsRewardGemDefault;
+            int reward = mCharts.Read("chart_shop_jem").First(x => x.Int("is_ads") == 1).Int("value");
             p.AdsCount++;
             p.Gem += reward;
             Save();
@@ -352,7 +361,8 @@ namespace GameServer
             if (p == null) return fail;
             var rows = mCharts.Read("gacha").Where(x => x.Int("rate") > 0).ToList();
             if (rows.Count == 0) return Fail(r.cmd, "The gacha is not available.");
-            if (p.Gem < GachaCostGem) return Fail(r.cmd, "Not enough gems.");
+            int cost = mCharts.Setting("gacha_cost_gem");
+            if (p.Gem < cost) return Fail(r.cmd, "Not enough gems.");
 
             int total = rows.Sum(x => x.Int("rate"));
             int roll = Random.Next(total);
@@ -363,7 +373,7 @@ namespace GameServer
                 roll -= x.Int("rate");
             }
 
-            p.Gem -= GachaCostGem;
+            p.Gem -= cost;
             int cat = got.Int("item_category"), value = got.Int("item_value");
             switch (cat)
             {
@@ -407,8 +417,8 @@ namespace GameServer
             if (score > 0)
             {
                 int nc = c, ns = s + 1;
-                if (ns > StagesPerChapter) { nc = c + 1; ns = 1; }
-                if (nc <= ChapterCount && !p.HasStage(nc, ns)) p.Stages.Add(new StandInStage { Chapter = nc, Stage = ns });
+                if (ns > STAGES_PER_CHAPTER) { nc = c + 1; ns = 1; }
+                if (nc <= CHAPTER_COUNT && !p.HasStage(nc, ns)) p.Stages.Add(new StandInStage { Chapter = nc, Stage = ns });
             }
             Save();
             return WithMoney(Ok(r.cmd), p);
@@ -463,7 +473,7 @@ namespace GameServer
         {
             rank = Ranking(p).IndexOf(p) + 1;
             if (p.RankScore <= 0 || p.RankRewardLastDate == Today) return 0;
-            return Math.Max(0, RankRewardGold(rank));
+            return rank == 1 ? 500 : rank == 2 ? 300 : rank == 3 ? 200 : rank <= 10 ? 100 : 0;
         }
 
         Dictionary<string, object> RankRewardCheck(Req r)
@@ -579,8 +589,8 @@ namespace GameServer
             Dictionary<string, object> fail;
             var p = User(r, out fail);
             if (p == null) return fail;
-            p.Gold += CheatGold;
-            p.Gem += CheatGem;
+            p.Gold += CHEAT_GOLD;
+            p.Gem += CHEAT_GEM;
             Save();
             return WithMoney(Ok(r.cmd), p);
         }
@@ -603,11 +613,6 @@ namespace GameServer
             a["market_price"] = "0";
             a["before_market_price"] = "0";
             return a;
-        }
-
-        Dictionary<string, object> MpayUse(Req r)
-        {
-            return Fail(r.cmd, "No MPay wallet account or balance.");
         }
     }
 }

@@ -25,6 +25,8 @@ namespace GameServer
         public const string RESULT_UNKNOWN_CMD = "99";
 
         public const string STATE_FILE = "gameserver_state.json";
+        // the asset names the language pack file lists, one a line
+        static readonly string[] PACK_ASSETS = { "tu1", "tu2", "tu3", "tu4" };
 
         readonly string mDataFolder;
         readonly StandInCharts mCharts;
@@ -36,35 +38,13 @@ namespace GameServer
         readonly Dictionary<string, Queue<string>> mFailNext = new Dictionary<string, Queue<string>>();
         readonly List<string> mReceived = new List<string>();
 
-        // ---------------- settings (tests and the start may set them) ----------------
-        /// <summary>The server's clock; dates of daily/rank rewards and ads come from it.</summary>
-        public Func<DateTime> Now { get; set; } = () => DateTime.Now;
+        // ---------------- settings (tests may set them) ----------------
         /// <summary>Login answers is_manage = "1" (server closed for maintenance).</summary>
         public bool Closed { get; set; }
         /// <summary>Latest app version (e.g. "1.0.11"); a client sending an older app_version gets is_update = "1". Null: no new version.</summary>
         public string LatestVersionCode { get; set; }
-        /// <summary>Login answers shop_flag = "1" (wallet shop open).</summary>
-        public bool MpayOpen { get; set; } = true;
         /// <summary>False: the language pack answers 404.</summary>
         public bool PackAvailable { get; set; } = true;
-        /// <summary>The asset names the language pack file lists, one a line.</summary>
-        public List<string> PackAssets { get; set; } = new List<string> { "tu1", "tu2", "tu3", "tu4" };
-
-        public int StartGold { get; set; } = 1000;
-        public int StartGem { get; set; } = 50;
-        public int CheatGold { get; set; } = 10000;
-        public int CheatGem { get; set; } = 1000;
-        public int GachaCostGem { get; set; } = 10;
-        public int AdsPerDay { get; set; } = 5;
-        /// <summary>Gems per watched ad when chart_shop_jem has no is_ads pack.</summary>
-        public int AdsRewardGemDefault { get; set; } = 5;
-        /// <summary>Stages in a chapter; a clear of the last one opens the next chapter's first stage.</summary>
-        public int StagesPerChapter { get; set; } = 10;
-        public int ChapterCount { get; set; } = 10;
-        /// <summary>Gold to open a stage (chapter, stage) with cmd013; should match GameCost.GetStageOpenCost.</summary>
-        public Func<int, int, int> StageOpenCost { get; set; } = (c, s) => c * 100 + s * 10;
-        /// <summary>Gold of the rank reward by rank (1-based); 0 = none.</summary>
-        public Func<int, int> RankRewardGold { get; set; } = r => r == 1 ? 500 : r == 2 ? 300 : r == 3 ? 200 : r <= 10 ? 100 : 0;
         /// <summary>The draw of the gacha (and nothing else).</summary>
         public Random Random { get; set; } = new Random();
 
@@ -175,7 +155,7 @@ namespace GameServer
                 Write(ctx, 404, "text/plain", "not found");
                 return;
             }
-            var text = string.Join("\n", PackAssets) + "\n";
+            var text = string.Join("\n", PACK_ASSETS) + "\n";
             Write(ctx, 200, "application/octet-stream", text);
         }
 
@@ -189,8 +169,8 @@ namespace GameServer
             ctx.Response.OutputStream.Close();
         }
 
-        /// <summary>Answers one request body (the SData_ JSON) with the RData_ JSON. The HTTP side calls it; tests may too.</summary>
-        public string HandleJson(string body)
+        /// <summary>Answers one request body (the SData_ JSON) with the RData_ JSON.</summary>
+        string HandleJson(string body)
         {
             Req req;
             try { req = new Req(body); }

@@ -1,5 +1,5 @@
 // Stand-in for the engine: the host-facing side (used by example/ and tests/ only, never by src/).
-// Init, scene and prefab registration, building scene objects, the frame driver and input injection.
+// Init, scene registration, building scene objects, the frame driver and input injection.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,15 +15,12 @@ namespace UnityEngine
 
         /// <summary>Exceptions thrown by game code inside messages and coroutines (logged with ENGINE_LOG=1, else only kept here).</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
-        /// <summary>When set, such exceptions are rethrown out of Step instead of only being kept.</summary>
-        public static bool ThrowOnError { get; set; }
 
-        public static string DataPath { get { return Application.dataFolder; } }
         public static string ResourcesPath { get { return Resources.root; } }
 
         /// <summary>
-        /// Resets everything: destroys all objects (OnDestroy runs, so game singletons clear), clears the scene and
-        /// prefab registrations, the Resources cache, time (to 0, timeScale 1), input, Quit/OpenURL records,
+        /// Resets everything: destroys all objects (OnDestroy runs, so game singletons clear), clears the scene
+        /// registrations, the Resources cache, time (to 0, timeScale 1), input, Quit/OpenURL records,
         /// system language (English), errors; then points persistentDataPath at dataPath and loads PlayerPrefs from it.
         /// </summary>
         public static void Init(string dataPath, string resourcesPath = null)
@@ -36,7 +33,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Errors.Clear();
-            pendingError = null;
             Application.quitRequested = false;
             Application.lastUrl = null;
             Application.systemLanguage = SystemLanguage.English;
@@ -53,7 +49,6 @@ namespace UnityEngine
             SceneManager.builders[name] = build;
             if (!SceneManager.order.Contains(name)) SceneManager.order.Add(name);
         }
-        public static void RegisterPrefab(string path, Func<GameObject> build) { Resources.prefabBuilders[path] = build; }
 
         /// <summary>Loads a registered scene at once (the game's SceneManager.LoadScene waits for the end of the frame).</summary>
         public static void LoadScene(string name)
@@ -95,7 +90,6 @@ namespace UnityEngine
             // on how busy this machine is.
             UnityWebRequest.WaitInFlight(TimeSpan.FromSeconds(5));
             Runtime.Frame(dt);
-            if (pendingError != null) { var e = pendingError; pendingError = null; throw new Exception("game code threw", e); }
         }
         public static void RunFrames(int n, float dt = DefaultFrame) { for (int i = 0; i < n; i++) Step(dt); }
         public static void RunSeconds(float s, float dt = DefaultFrame)
@@ -124,25 +118,17 @@ namespace UnityEngine
             Input.nextMouseDown.Add(0);
             Input.nextTouches.Add(new Touch { fingerId = 0, position = screenPos, rawPosition = screenPos, phase = TouchPhase.Began, tapCount = 1 });
         }
-        public static void SetMousePosition(Vector2 screenPos) { Input.nextMouse = new Vector3(screenPos.x, screenPos.y, 0f); }
         public static void SetSystemLanguage(SystemLanguage language) { Application.systemLanguage = language; }
-        public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
-        public static void SetInternetReachable(bool reachable)
-        {
-            Application.internetReachability = reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-        }
 
         public static bool QuitRequested { get { return Application.quitRequested; } }
         public static string LastOpenedUrl { get { return Application.lastUrl; } }
         /// <summary>All live scene objects (DontDestroyOnLoad ones included, prefab templates not).</summary>
         public static IEnumerable<GameObject> AllObjects() { return Runtime.SceneObjects().ToList(); }
 
-        static Exception pendingError;
         internal static void ReportError(Exception e)
         {
             Errors.Add(e);
             Runtime.Log("Exception", e);
-            if (ThrowOnError && pendingError == null) pendingError = e;
         }
     }
 }

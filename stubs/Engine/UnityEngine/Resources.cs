@@ -10,11 +10,10 @@ namespace UnityEngine
     public static class Resources
     {
         internal static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-        internal static readonly Dictionary<string, Func<GameObject>> prefabBuilders = new Dictionary<string, Func<GameObject>>();
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly string[] textExtensions = { ".json", ".txt", ".bytes", ".csv", ".xml", ".html", ".htm", ".yaml" };
 
-        internal static void Reset() { prefabBuilders.Clear(); cache.Clear(); }
+        internal static void Reset() { cache.Clear(); }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -61,7 +60,7 @@ namespace UnityEngine
             return null;
         }
 
-        // a prefab (template): registered by the host, else a view file, else a game component of the last path segment's name
+        // a prefab (template): a view file, else a game component of the last path segment's name
         internal static GameObject LoadPrefab(string path)
         {
             string key = "prefab:" + path;
@@ -70,17 +69,13 @@ namespace UnityEngine
             Runtime.templateDepth++;
             try
             {
-                if (prefabBuilders.TryGetValue(path, out var build)) go = build();
+                var view = Path.Combine(root, path + ".view");
+                if (File.Exists(view)) go = ViewFile.Build(view);
                 else
                 {
-                    var view = Path.Combine(root, path + ".view");
-                    if (File.Exists(view)) go = ViewFile.Build(view);
-                    else
-                    {
-                        string last = path.Split('/').Last();
-                        var t = TypeFinder.GameComponent(last);
-                        if (t != null) { go = new GameObject(last); go.AddComponent(t); }
-                    }
+                    string last = path.Split('/').Last();
+                    var t = TypeFinder.GameComponent(last);
+                    if (t != null) { go = new GameObject(last); go.AddComponent(t); }
                 }
             }
             finally { Runtime.templateDepth--; }
