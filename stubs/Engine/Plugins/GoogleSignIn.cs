@@ -1,5 +1,5 @@
 // Stand-in for the Google Sign-In plug-in (namespace Google). SignIn answers at once with the local test
-// identity in GoogleSignInTestIdentity (a setting the start and the tests may change), or cancels when its
+// identity in GoogleSignInTestIdentity (a setting the tests may change), or cancels when its
 // switch says so. No network, no Google account.
 using System.Threading;
 using System.Threading.Tasks;
