@@ -126,12 +126,13 @@ public class UiGacha : MonoBehaviour
         var _category = (eItemCategory)int.Parse(d.type);
         GiveItem(_category, d.valueInt);
 
-        UpdateResult(d);
-
         // 캐릭터는 value 가 캐릭터 id 이고 한 개를 받는다
         var _gameItem = _category == eItemCategory.Character
             ? GetItemData.Get(_category, d.valueInt, 1)
             : GetItemData.Get(_category, d.itemCodeInt, d.valueInt);
+
+        UpdateResult(d, _gameItem);
+
         UiGetItem.ins.In_BringIn(_gameItem, GameDesc.ItemGet_Reward(_gameItem), null);
     }
 
@@ -159,14 +160,13 @@ public class UiGacha : MonoBehaviour
     /// <summary>
     /// item_code is the row of the gacha chart that was drawn.
     /// </summary>
-    void UpdateResult(RData_Gacha _d)
+    void UpdateResult(RData_Gacha _d, GetItemData _item)
     {
         var _chart = Chart_Gacha.dicData[_d.itemCodeInt];
 
         m_goResult.SetActive(true);
         m_resultIcon.spriteName = _chart.icon_name;
         m_lbResultName.text = Chart_Lng.Get(_chart.name_id);
-        // 캐릭터는 value 가 id 라서 한 개로 보인다
-        m_lbResultValue.text = PUtil.ToMoney((eItemCategory)int.Parse(_d.type) == eItemCategory.Character ? 1 : _d.valueInt);
+        m_lbResultValue.text = PUtil.ToMoney(_item.value);
     }
 }
