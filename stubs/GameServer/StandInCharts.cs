@@ -11,6 +11,8 @@ namespace GameServer
     public class StandInCharts
     {
         readonly string mResourcesFolder;
+        // the charts do not change while the server runs: each file is read once
+        readonly Dictionary<string, List<ChartRow>> mRead = new Dictionary<string, List<ChartRow>>();
 
         public StandInCharts(string resourcesFolder)
         {
@@ -19,6 +21,16 @@ namespace GameServer
 
         /// <summary>The rows of Chart/&lt;name&gt;.json; empty when the file is missing.</summary>
         public List<ChartRow> Read(string name)
+        {
+            List<ChartRow> rows;
+            lock (mRead)
+            {
+                if (!mRead.TryGetValue(name, out rows)) mRead[name] = rows = ReadFile(name);
+            }
+            return rows;
+        }
+
+        List<ChartRow> ReadFile(string name)
         {
             var rows = new List<ChartRow>();
             var path = Path.Combine(mResourcesFolder, "Chart", name + ".json");
