@@ -20,7 +20,7 @@ public class AndroidUtil : MonoBehaviour
             currupt = true;
         }
 
-        if (currupt)
+        if (currupt || launchIntent == null)
         {
             Application.OpenURL("https://google.com");
         }
@@ -52,8 +52,12 @@ public class AndroidUtil : MonoBehaviour
         catch (Exception e)
         {
         }
+        up.Dispose();
+        ca.Dispose();
+        pm.Dispose();
         if (launchIntent != null)
         {
+            launchIntent.Dispose();
             return true;
         }
         else return false;

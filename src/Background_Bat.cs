@@ -20,6 +20,10 @@ public class Background_Bat : MonoBehaviour {
     {
         In_Waiiting();
     }
+    void OnDisable()
+    {
+        mFsm.ForceOut();
+    }
     void In_Play()
     {
         // The guard keeps a repeated call from restarting a flight already under way.

@@ -24,17 +24,17 @@ public class Chart_Setting
 	}
 
     /// <summary>
-    /// Parsed on every call using the current culture. A missing name throws KeyNotFoundException,
+    /// Parsed on every call with the invariant culture, whatever the device locale. A missing name throws KeyNotFoundException,
     /// and a non-numeric value throws FormatException.
     /// </summary>
     internal static float GetFloat(string v)
     {
-        return float.Parse(dicData[v].value);
+        return float.Parse(dicData[v].value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static int GetInt(string v)
     {
-        return int.Parse(dicData[v].value);
+        return int.Parse(dicData[v].value, System.Globalization.CultureInfo.InvariantCulture);
     }
 }
 

@@ -13,6 +13,6 @@ public class ContactMail : MonoBehaviour
         // fill the three placeholders in order.
         body = string.Format(body, LocalPlayer.ins.userCode, LocalPlayer.ins.nickName, SystemInfo.deviceModel);
 
-        Application.OpenURL("mailto:" + CustomerMail + "?subject=" + subject + "&body=" + body);
+        Application.OpenURL("mailto:" + CustomerMail + "?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body));
     }
 }

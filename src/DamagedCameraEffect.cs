@@ -18,6 +18,7 @@ public class DamagedCameraEffect : MonoBehaviour
     void OnDestroy()
     {
         if (ins == this) ins = null;
+        PUtil.KillTween(ref mTwn);
     }
 
     SpriteRenderer mySpriteRenderer;

@@ -72,7 +72,8 @@ public class DecoCloudMove : MonoBehaviour {
 		}
 		else
 		{
-			mStartPos.x = margin_x;
+			mStartPos.x = -x;
+			mEndPos.x = margin_x;
 		}
 	}
 

@@ -33,6 +33,7 @@ public class DominoRotationManager : MonoBehaviour
     {
         m_isPlaying = false;
         m_pauseCount = 0;
+        m_isPause = false;
     }
 
     public void Pause()
@@ -43,7 +44,7 @@ public class DominoRotationManager : MonoBehaviour
 
     public void Resume()
     {
-        m_pauseCount--;
+        m_pauseCount = Mathf.Max(0, m_pauseCount - 1);
 
         int pauseCount = m_pauseCount;
 

@@ -117,14 +117,12 @@ public class GameBrake_Fog : MonoBehaviour {
 		var next_next = arg2.DominoPack.NextPack_Stick;
 		DominoStick last = null;
 
-		while (true) {
-			if (next_next != null) {
+		while (next_next != null) {
+			if (next_next.IsTouchDomino) {
 				last = next_next;
-				next_next = next_next.DominoPack.NextPack_Stick;
-				if (next_next != null) {
-					break;
-				}
+				break;
 			}
+			next_next = next_next.DominoPack.NextPack_Stick;
 		}
 
 		if (last != null) {

@@ -588,10 +588,12 @@ public class GameManager : MonoBehaviour
 
     void OnGUI()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.Space))
         {
             PlayManager.GetInstance(PlayerType.Local).GameEnd_00(false);
         }
+#endif
     }
 
 

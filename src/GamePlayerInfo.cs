@@ -234,7 +234,7 @@ public class GamePlayerInfo
 
     internal void SetDashUsedCount(int _v)
     {
-        m_dashUsedCount = 0;
+        m_dashUsedCount = _v;
     }
 
     public void PlusDashUsedCount(int _n)

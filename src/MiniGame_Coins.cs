@@ -64,6 +64,7 @@ public class MiniGame_Coins : MonoBehaviour
 				coin.transform.localPosition = origanl.allTransform[j].localPosition + pos;
 				CatchTopOrBottom(coin.transform.localPosition);
 			}
+			Destroy(origanl.gameObject);
 
 			localPosX += 20;
 			localPosY *= -1;

@@ -38,6 +38,7 @@ public class PAnimLocalScale : PAnim
 
     public override void Play()
     {
+        KillTwn();
         if (delay > 0)
         {
             mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);

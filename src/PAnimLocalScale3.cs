@@ -34,6 +34,7 @@ public class PAnimLocalScale3 : PAnim
 
     public override void Play()
     {
+        KillTwn();
         if (delay > 0)
         {
             mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);

@@ -29,6 +29,7 @@ public class PAnimUiAlpha : PAnim
 
     public override void Play()
     {
+        KillTwn();
         if (delay > 0)
         {
             mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);

@@ -35,6 +35,7 @@ public class PAnimUiAlpha2 : PAnim
 
     public override void Play()
     {
+        KillTwn();
         if (delay > 0)
         {
             mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);

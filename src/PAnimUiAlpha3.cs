@@ -31,6 +31,7 @@ public class PAnimUiAlpha3 : PAnim
 
     public override void Play()
     {
+        KillTwn();
         if (delay > 0)
         {
             mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);

@@ -30,7 +30,7 @@ public class PAnimator : MonoBehaviour {
     }
 
     /// <summary>
-    /// A second trigger in the same frame first re-sets the previous trigger and then sets the new
+    /// A second trigger in the same frame first clears the previous trigger and then sets the new
     /// one. Repeating the same name in one frame is ignored.
     /// </summary>
     public void SetMotion(string v) {
@@ -40,7 +40,7 @@ public class PAnimator : MonoBehaviour {
                 return;
             }
 
-            anim.SetTrigger(mLastMostion);
+            anim.ResetTrigger(mLastMostion);
         }
 
         mLastMostion = v;

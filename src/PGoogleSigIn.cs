@@ -12,7 +12,7 @@ public class PGoogleSigIn : MonoBehaviour
     public string idToken = "";
     public string email = "";
     PResult mResult = new PResult();
-    bool mHasResult = false;
+    volatile bool mHasResult = false;
 
     //google plus login 결과
     public bool m_isLogin = false;
@@ -109,8 +109,6 @@ public class PGoogleSigIn : MonoBehaviour
 
     internal void OnAuthenticationFinishedSync(Task<GoogleSignInUser> task)
     {
-        mHasResult = true;
-
         if (task.IsFaulted)
         {
             if (task.Exception != null && string.IsNullOrEmpty(task.Exception.Message) == false)
@@ -122,12 +120,14 @@ public class PGoogleSigIn : MonoBehaviour
                 mResult.SetFail(ResultType.Google, string.Format(Msg.Server_Err_GoogleSiginCancel2, Msg.Err_Unknown));
             }
 
+            mHasResult = true;
             return;
         }
 
         if (task.IsCanceled)
         {
             mResult.SetFail(ResultType.Google, Msg.Server_Err_GoogleSiginCancel);
+            mHasResult = true;
             return;
         }
 
@@ -138,6 +138,7 @@ public class PGoogleSigIn : MonoBehaviour
         email = task.Result.Email;
 
         mResult.SetSuccess(task.Result.IdToken);
+        mHasResult = true;
     }
 
     public static void longLog(string str)

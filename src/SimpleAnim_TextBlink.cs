@@ -41,6 +41,7 @@ public class SimpleAnim_TextBlink : MonoBehaviour
 
     void OnDisable()
     {
+        mFsm.ChangeState(State.NULL);
         StopTween();
     }
 

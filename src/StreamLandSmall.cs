@@ -77,6 +77,7 @@ public class StreamLandSmall : MonoBehaviour
     private void OnStepOut()
     {
         StopAllCoroutines();
+        mIsCheckLanding = false;
         animLanding.StepOut();
     }
     private bool mIsChangedToNormal;

@@ -64,6 +64,7 @@ public class TitleScene : MonoBehaviour
             {
                 case "FA":
                 case "KA":
+                    In_Login_Select();
                     break;
                 case "GO":
                     In_GoogleSigIn();

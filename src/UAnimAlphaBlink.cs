@@ -30,7 +30,7 @@ public class UAnimAlphaBlink : UAnimBase
 
         OnChangedAlpha(startAlpha);
 
-        mTwn = DOVirtual.Float(startAlpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease);
+        mTwn = DOVirtual.Float(startAlpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease).SetLoops(-1, LoopType.Yoyo);
     }
 
     void OnChangedAlpha(float v)

@@ -41,9 +41,8 @@ public class UAnimRoot : MonoBehaviour
             Stop(mLastPlayName);
         }
 
-        mLastPlayName = _name;
-
         List<UAnimBase> item = mDicAnim[_name];
+        mLastPlayName = _name;
         for (int i = 0; i < item.Count; i++)
         {
             item[i].Play();

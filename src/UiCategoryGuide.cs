@@ -172,6 +172,6 @@ public class UiCategoryGuide : MonoBehaviour
     {
         uanimRoot.Play("DissMiss");
         yield return new WaitForSecondsRealtime(uanimRoot.GetLength("DissMiss"));
-        gameObject.SetActive(true);
+        gameObject.SetActive(false);
     }
 }

@@ -16,9 +16,8 @@ public class UiGameCharacterHolder : MonoBehaviour {
 
         mSelectedId = _nextId;
 
-        GameObject character = GameResources.InstantiateCharacter(mSelectedId, transform);
+        GameObject character = GameResources.InstantiateCharacter(mSelectedId, characterHolder.transform);
         NGUITools.SetChildLayer(character.transform, LayerMask.NameToLayer("UI"));
         OBTADOR.UtilRenderer.ChangeRenderQ(character, _renderQueue + 5, true);
-        characterHolder = character;
     }
 }

@@ -55,6 +55,7 @@ public class UiGoal : MonoBehaviour {
         if(currentState == State.NONE || currentState == State.DISS_MISS) {
             this.gameObject.SetActive(true);
             mFsm.ChangeState(State.BRING_IN, StopAllCoroutines);
+            PUiSuperBlind.ins.DissMiss(this.gameObject);
             StartCoroutine(Co_BringIn());
         }
     }

@@ -218,6 +218,7 @@ public class UiShop : MonoBehaviour
     IEnumerator Co_DissMiss()
     {
         PBackKey.Ins.RemoveOnClose(On_Back);
+        DissMiss_MeconCash(selectedMenu);
 
         mAnimRoot.Play("DissMiss");
 

@@ -1,6 +1,6 @@
 /*
  * Popup that lists the challenge missions offered for a stage, built on the UiPopup5 hooks. Before
- * each opening it fills the grid with one clone of m_resItem per mission from StageChallenge.
+ * each opening it clears the grid and fills it with one clone of m_resItem per mission from StageChallenge.
  * Picking a row makes that mission current, starts checking and closes the popup. The back key
  * leads to a notice that asks the player to choose.
  */
@@ -55,6 +55,10 @@ public class UiStageChallenge : UiPopup5
         // Reposition. Each clone is then activated on its own.
         m_resItem.transform.SetParent(transform);
         m_resItem.gameObject.SetActive(false);
+        for (int i = m_grid.transform.childCount - 1; i >= 0; i--)
+        {
+            DestroyImmediate(m_grid.transform.GetChild(i).gameObject);
+        }
 
         int count = StageChallenge.ins.Get_MissionForSelect_Count();
 

@@ -31,6 +31,7 @@ public class UiStageChallengeSimpleItem : MonoBehaviour
 
     internal void SetMission(StageChallengeMission _mission)
     {
+        Rev_Event();
         m_mission           = _mission;
     }
 

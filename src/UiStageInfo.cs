@@ -93,6 +93,7 @@ public class UiStageInfo : MonoBehaviour
     private IEnumerator Co_DissMiss()
     {
         GameEvent.ins.on_ui_selectedStage -= OnChangedStage;
+        mLastChapter = -1;
 
         this.uanimRoot.Play("DissMiss");
 
@@ -105,8 +106,8 @@ public class UiStageInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// The -1 start values match no real stage, so the first OnChangedStage call always fills the
-    /// labels.
+    /// The -1 start values match no real stage, so the first OnChangedStage call after each opening
+    /// fills the labels.
     /// </summary>
     private int mLastChapter = -1;
     private int mLastStage = -1;

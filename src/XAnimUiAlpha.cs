@@ -50,7 +50,7 @@ public class XAnimUiAlpha : XAnimBase
     {
         if (target.gameObject.activeSelf == false) target.gameObject.SetActive(true);
 
-        mTwn = DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease);
+        mTwn = DOVirtual.Float(startAlpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease);
     }
 
     void OnChangedAlpha(float v)

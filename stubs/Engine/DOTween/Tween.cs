@@ -1,7 +1,8 @@
 // Stand-in for DOTween (DG.Tweening.Tween, Tweener, Sequence): tweens that run on the engine stand-in's frames.
 // A tween plays from the frame it is made: the hidden runner (DOTweenRunner) advances it each Update by
 // Time.deltaTime, or by Time.unscaledDeltaTime after SetUpdate(true). It applies its eased value, calls
-// OnComplete at the end and is then killed (auto-kill). A tween whose target object is destroyed is killed.
+// OnComplete at the end and is then killed (auto-kill); SetLoops makes it start over (Restart) or run back (Yoyo)
+// that many times, or endlessly for -1, before it completes. A tween whose target object is destroyed is killed.
 // Exceptions inside a tween are reported to the engine host; a tween whose setter throws is killed (DOTween's
 // safe mode does the same).
 using System;
@@ -14,6 +15,7 @@ namespace DG.Tweening
     public delegate void TweenCallback<in T>(T value);
 
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum LoopType { Restart, Yoyo }
 
     public abstract class Tween
     {
@@ -30,6 +32,10 @@ namespace DG.Tweening
         internal bool startupDone;
         internal Sequence sequenceParent;     // set while nested in a sequence (the sequence drives it)
         internal TweenCallback onComplete;
+        internal int loops = 1;               // -1: endless
+        internal LoopType loopType;
+        internal int completedLoops;
+        internal bool backwards;              // a Yoyo loop running back
 
         internal Tween() { }
 
@@ -54,7 +60,10 @@ namespace DG.Tweening
             }
             float to = Math.Min(position + dt, duration);
             if (!GotoPos(to)) { DOTween.DoKill(this); return; }
-            if (active && position >= duration) DoComplete();
+            if (!active || position < duration) return;
+            if (loops >= 0 && ++completedLoops >= loops) { DoComplete(); return; }
+            position = 0f;
+            if (loopType == LoopType.Yoyo) backwards = !backwards;
         }
 
         internal void DoComplete()
@@ -109,6 +118,7 @@ namespace DG.Tweening
             position = pos;
             if (onApply == null) return true;
             float t = duration <= 0f ? 1f : pos / duration;
+            if (backwards) t = 1f - t;
             float e = EaseCurves.Evaluate(easeType, t);
             return Safe(() => onApply(e));
         }

@@ -1,5 +1,5 @@
 // Stand-in for DOTween's settings extensions (DG.Tweening.TweenSettingsExtensions): SetEase, SetUpdate,
-// SetRelative, OnComplete and the Sequence builders (Append, Insert, AppendInterval, AppendCallback,
+// SetRelative, SetLoops, OnComplete and the Sequence builders (Append, Insert, AppendInterval, AppendCallback,
 // InsertCallback). Like DOTween, a tween put in a sequence stops running on its own: the sequence drives it.
 namespace DG.Tweening
 {
@@ -22,6 +22,12 @@ namespace DG.Tweening
         public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween
         {
             if (t != null && !t.startupDone) t.isRelative = isRelative;
+            return t;
+        }
+
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+        {
+            if (t != null && !t.startupDone) { t.loops = loops; t.loopType = loopType; }
             return t;
         }
 

@@ -26,6 +26,7 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public string lastPlayed { get; private set; }
         public void SetTrigger(string name) { triggers.Add(name); lastPlayed = name; }
+        public void ResetTrigger(string name) { triggers.Remove(name); }
         public void SetTrigger(int id) { }
         public void Play(string stateName) { lastPlayed = stateName; }
         public void Play(string stateName, int layer) { lastPlayed = stateName; }
