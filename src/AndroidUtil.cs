@@ -52,12 +52,8 @@ public class AndroidUtil : MonoBehaviour
         catch (Exception e)
         {
         }
-        up.Dispose();
-        ca.Dispose();
-        pm.Dispose();
         if (launchIntent != null)
         {
-            launchIntent.Dispose();
             return true;
         }
         else return false;
