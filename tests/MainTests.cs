@@ -147,6 +147,12 @@ public class MainTests : PlayerTest
         // An owned character does nothing.
         Assert.DoesNotContain("UiAsk", Run("click UiShop_Char_Item@02.BtnClick", "click UiShop_Char_Item@01.BtnClick", "show"));
         Assert.Equal(400, Me.Gem);
+
+        // Held down, an owned character shows its model, the last one pressed alone.
+        Run("click UiShop_Char_Item@01.Btn_Press", "click UiShop_Char_Item@01.Btn_Relese", "click UiShop_Char_Item@02.Btn_Press");
+        var holder = UiCharacterInfoSimple.ins.m_gameCharacterHolder;
+        Assert.Equal(1, holder.transform.childCount);
+        Assert.Equal(1, holder.characterHolder.transform.childCount);
     }
 
     [Fact]
@@ -214,7 +220,10 @@ public class MainTests : PlayerTest
         Assert.Contains("m_lng_bgm: 배경음", Run("show UiOption"));
 
         Run("click UiOption.Btn_Contact");
-        Assert.StartsWith("mailto:", EngineHost.LastOpenedUrl);
+        var mail = EngineHost.LastOpenedUrl;
+        Assert.StartsWith("mailto:", mail);
+        Assert.DoesNotContain(" ", mail);
+        Assert.Contains("&body=UserCode : " + Me.UserCode + "\nNickName : Tester\n", Uri.UnescapeDataString(mail));
         Assert.Contains("UiTutorial", Run("click UiOption.Btn_Tutorial", "show"));
         Run("click UiTutorial.BtnClose", "click UiOption.Btn_LogOut", "wait 2");
         Assert.Equal("Title", EngineHost.ActiveSceneName);
@@ -226,6 +235,8 @@ public class MainTests : PlayerTest
         ToMain();
         Run("click UiDailyReward.Btn_Gain", "click UiGetItem.In_DissMiss");
         Assert.Contains("lbTitle: Stage Select", Run("click UiBottomMene.Btn_Shop", "key escape", "show UiCategoryGuide"));
+        UiCategoryGuide.ins.In_DissMiss();
+        Assert.DoesNotContain("UiCategoryGuide", Run("wait 1", "show"));
         Assert.Contains("lbText: Quit the game?", Run("key escape", "show UiExit"));
         Assert.DoesNotContain("UiExit", Run("click UiExit.BtnNo", "show"));
         Assert.False(EngineHost.QuitRequested);

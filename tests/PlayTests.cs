@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -85,6 +86,41 @@ public class PlayTests : PlayerTest
         var data = pm.playerInfo.judgeData;
         Assert.Equal((1, 2, 1, 1, 2, 2), (data.perfect, data.good, data.bad, data.miss, data.combo, data.maxCombo));
         Assert.Contains("mLbCombo: 2", Run("show UiCombo"));
+    }
+
+    [Fact]
+    public void JudgementWindowsReadTheSameOnACommaDecimalDevice()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            ToStage(Difficulty.Easy);
+            var judged = new List<HitJudgeType>();
+            pm.onJudged += (j, _) => judged.Add(j);
+            Halt();
+            EngineHost.RunFrames(3);
+            pm.In_Touch();
+            pm.In_Touch();
+            Assert.Equal(new[] { HitJudgeType.Good, HitJudgeType.Miss }, judged);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
+
+    [Fact]
+    public void RotationStoppedDuringADashPauseTurnsOnTheNextPlay()
+    {
+        ToStage(Difficulty.Easy);
+        // a dash pause still held when the stage stops, then the next play and the dash's resume
+        var rotation = DominoRotationManager.Ins;
+        rotation.Pause();
+        rotation.In_Stop();
+        rotation.In_Play();
+        rotation.Resume();
+        Assert.True(rotation.dominoStickRotSpeed > 0);
+        rotation.Pause();
+        rotation.Resume();
+        Assert.True(rotation.dominoStickRotSpeed > 0);
     }
 
     [Fact]

@@ -144,6 +144,20 @@ public class TitleTests : PlayerTest
     }
 
     [Fact]
+    public void A_saved_login_of_another_sns_kind_signs_in_with_Google()
+    {
+        ToMain("Keeper");
+        PlayerPrefs.SetString(AppSetting.KEY_SNS_KIND, "KA");
+        PlayerPrefs.Save();
+        Restart();
+
+        Run("click UiTapToStart.BtnClose", "wait 5");
+        Assert.Equal("Main", EngineHost.ActiveSceneName);
+        Assert.Equal("GO", PlayerPrefs.GetString(AppSetting.KEY_SNS_KIND));
+        Assert.Single(start.server.Players);
+    }
+
+    [Fact]
     public void Server_closed_and_new_version_stop_the_start()
     {
         start.server.Closed = true;
