@@ -24,8 +24,8 @@ public class Chart_Setting
 	}
 
     /// <summary>
-    /// Parsed on every call with the invariant culture, whatever the device locale. A missing name throws KeyNotFoundException,
-    /// and a non-numeric value throws FormatException.
+    /// Parsed on every call with the invariant culture, whatever the device locale. A missing name
+    /// throws KeyNotFoundException, and a non-numeric value throws FormatException.
     /// </summary>
     internal static float GetFloat(string v)
     {
