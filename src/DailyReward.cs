@@ -5,8 +5,8 @@ public class DailyReward {
 	public static string daily_lastGainRealDate;
 	public static string rank_lastGainRealDate;
 
-	const string KEY_LASTGAINDAY_DAILY1 = "37_daily";
-	const string KEY_LASTGAINDAY_RANK1 = "37_rank";
+	const string KEY_LASTGAINDAY_DAILY = "37_daily";
+	const string KEY_LASTGAINDAY_RANK = "37_rank";
 
 	static bool IsNextDay_Daily() {
 		string _now = PRealDate.ToYYMMDD ();
@@ -20,11 +20,11 @@ public class DailyReward {
 
 
 	static string GetKey_LastGainDay_Daily(){
-		return KEY_LASTGAINDAY_DAILY1 + LocalPlayer.ins.userCode;
+		return KEY_LASTGAINDAY_DAILY + LocalPlayer.ins.userCode;
 	}
 
 	static string GetKey_LastGainDay_Rank(){
-		return KEY_LASTGAINDAY_RANK1 + LocalPlayer.ins.userCode;
+		return KEY_LASTGAINDAY_RANK + LocalPlayer.ins.userCode;
 	}
 
 	public static bool IsGainedToday_Daily(){

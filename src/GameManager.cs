@@ -359,7 +359,7 @@ public class GameManager : MonoBehaviour
         for(int i = 0; i < objs.Length; i++)
         {
             var one = objs[i];
-            if(LocalPlayer.ins.inven_item2.HasItem(one.skin_code))
+            if(LocalPlayer.ins.inven_item.HasItem(one.skin_code))
             {
                 one.Play();
                 continue;
@@ -404,12 +404,12 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    void HeartTimer_AllStop1()
+    void HeartTimer_AllStop()
     {
         var manager = PlayManager.GetInstance(PlayerType.Local);
         if (manager.heartTimer != null)
         {
-            manager.heartTimer.In_Stop1();
+            manager.heartTimer.In_Stop();
         }
     }
 
@@ -627,7 +627,7 @@ public class GameManager : MonoBehaviour
 
                 GuideBlinkIntegratedManagement.ins.Stop();
 
-                HeartTimer_AllStop1();
+                HeartTimer_AllStop();
                 StartCoroutine(In_GameEnd_02_Routine());
                 break;
         }

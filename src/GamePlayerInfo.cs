@@ -199,7 +199,7 @@ public class GamePlayerInfo
         }
     }
 
-    public void ChangeLife1(float v)
+    public void ChangeLife(float v)
     {
         lifeEnergy += v;
         if (lifeEnergy < 0)

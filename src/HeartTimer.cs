@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 체력 타이머 : 놀이 중에는 정해진 간격마다 체력이 줄어든다. 체력이 다 떨어지면 시간 초과.
-/// 미니게임 동안은 Pause, 끝나면 In_Stop1.
+/// 미니게임 동안은 Pause, 끝나면 In_Stop.
 /// </summary>
 public class HeartTimer : MonoBehaviour
 {
@@ -48,7 +48,7 @@ public class HeartTimer : MonoBehaviour
     /// <summary>
     /// 완전히 멈춤 (다시 시작하지 않는다)
     /// </summary>
-    public void In_Stop1()
+    public void In_Stop()
     {
         mFsm.ChangeState(State.STOP);
     }

@@ -26,7 +26,7 @@ public class LocalPlayer
 
     public Inven_Chapter inven_chapter = new Inven_Chapter();
     public Inven_Char inven_char = new Inven_Char();
-    public Inven_Item inven_item2 = new Inven_Item();
+    public Inven_Item inven_item = new Inven_Item();
 
     /// <summary>
     /// 구글 로그인 계정의 메일
@@ -71,6 +71,6 @@ public class LocalPlayer
         wallet = new Wallet();
         inven_chapter = new Inven_Chapter();
         inven_char = new Inven_Char();
-        inven_item2 = new Inven_Item();
+        inven_item = new Inven_Item();
     }
 }

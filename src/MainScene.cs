@@ -57,7 +57,7 @@ public class MainScene : MonoBehaviour
 		}
 	}
 
-	public void MenuChange2(State _next)
+	public void MenuChange(State _next)
 	{
 		switch (_next)
 		{

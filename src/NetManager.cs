@@ -1020,7 +1020,7 @@ public class NetManager : MonoBehaviour
         Send<RData_ItemList>(eServerTarget.DOMIDOMI, _data, _onFinish, _r =>
         {
             _r.Parse();
-            LocalPlayer.ins.inven_item2.SetList(_r.list);
+            LocalPlayer.ins.inven_item.SetList(_r.list);
         });
     }
 

@@ -343,7 +343,7 @@ public class PlayManager : MonoBehaviour
         {
             heart += charData.dicJudgeBonusHp[_type];
         }
-        playerInfo.ChangeLife1(heart);
+        playerInfo.ChangeLife(heart);
         UpdateLifeItems();
 
         DominoRotationManager.Ins.SpeedEffect(_type);
@@ -422,7 +422,7 @@ public class PlayManager : MonoBehaviour
             return;
         }
 
-        playerInfo.ChangeLife1(-_damage);
+        playerInfo.ChangeLife(-_damage);
         UpdateLifeItems();
 
         if (playerInfo.IsLifeZero())
@@ -587,7 +587,7 @@ public class PlayManager : MonoBehaviour
         Chart_Character_Data charData;
         if (Chart_Character.dicData.TryGetValue(playerInfo.playCharacterId, out charData))
         {
-            playerInfo.ChangeLife1(charData.dash_bonus_hp);
+            playerInfo.ChangeLife(charData.dash_bonus_hp);
             UpdateLifeItems();
         }
 
@@ -620,7 +620,7 @@ public class PlayManager : MonoBehaviour
         isTimeOver = _timeOver;
         mWaitingPack = null;
 
-        heartTimer.In_Stop1();
+        heartTimer.In_Stop();
         mTargetBox.Stop();
         mLandInteraction.In_Stop();
 

@@ -110,6 +110,6 @@ public class StageChallenge : MonoBehaviour
             return 0;
         }
 
-        return Chart_StageChallenge.dicData[mMissionCurrent.id1].reward_coin;
+        return Chart_StageChallenge.dicData[mMissionCurrent.id].reward_coin;
     }
 }

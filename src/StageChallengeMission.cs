@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class StageChallengeMission
 {
-    public int id1, code, value, current_value;
+    public int id, code, value, current_value;
 
     public event System.Action onChangedValue = delegate { };
 
     public void SetId(int _id)
     {
-        id1 = _id;
+        id = _id;
 
-        code = Chart_StageChallenge.dicData[id1].code;
-        value = Chart_StageChallenge.dicData[id1].value;
+        code = Chart_StageChallenge.dicData[id].code;
+        value = Chart_StageChallenge.dicData[id].value;
     }
 
     public void Start_Checking()

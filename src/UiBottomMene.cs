@@ -88,24 +88,24 @@ public class UiBottomMene : MonoBehaviour
     public void Btn_Shop()
     {
         PUi.ins.PlayAudioClick();
-        MainScene.ins.MenuChange2(State.MainScene_Shop);
+        MainScene.ins.MenuChange(State.MainScene_Shop);
     }
 
     public void Btn_Gacha()
     {
         PUi.ins.PlayAudioClick();
-        MainScene.ins.MenuChange2(State.MainScene_Gacha);
+        MainScene.ins.MenuChange(State.MainScene_Gacha);
     }
 
     public void Btn_Rank()
     {
         PUi.ins.PlayAudioClick();
-        MainScene.ins.MenuChange2(State.MainScene_Ranking);
+        MainScene.ins.MenuChange(State.MainScene_Ranking);
     }
 
     public void Btn_Option()
     {
         PUi.ins.PlayAudioClick();
-        MainScene.ins.MenuChange2(State.MainScene_Option);
+        MainScene.ins.MenuChange(State.MainScene_Option);
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Shows one mission row. SetMission stores the mission and looks up its chart row by id1.
+ * Shows one mission row. SetMission stores the mission and looks up its chart row by id.
  * UpdateDisplay shows the reward coins and a goal text built from the chart code, the current
  * progress and the target value. The button hands this row to UiStageChallenge.Select.
  */
@@ -19,17 +19,17 @@ public class UiStageChallengeItem : MonoBehaviour
     internal void SetMission(StageChallengeMission _mission)
     {
         m_mission = _mission;
-        // The dictionary indexer throws if id1 is not a chart key. UpdateNameByMission relies on
+        // The dictionary indexer throws if id is not a chart key. UpdateNameByMission relies on
         // this lookup having run.
-        m_chart = Chart_StageChallenge.dicData[m_mission.id1];
+        m_chart = Chart_StageChallenge.dicData[m_mission.id];
     }
 
     internal void UpdateDisplay()
     {
         Update_Lng();
-        // Looks the chart row up again from the mission, so the display follows id1 even if
+        // Looks the chart row up again from the mission, so the display follows id even if
         // m_chart was changed.
-        m_chart = Chart_StageChallenge.dicData[m_mission.id1];
+        m_chart = Chart_StageChallenge.dicData[m_mission.id];
         m_lbReward.text = PUtil.ToMoney(m_chart.reward_coin);
         m_lbDesc.text = GameDesc.StageChallenge_GoalValue(m_chart.code, m_mission.current_value, m_chart.value);
     }

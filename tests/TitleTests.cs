@@ -104,7 +104,7 @@ public class TitleTests : PlayerTest
         Assert.DoesNotContain("cmd002", start.server.ReceivedCommands);
         Assert.Equal("Keeper", LocalPlayer.ins.nickName);
         Assert.True(LocalPlayer.ins.inven_char.HasItem(2));
-        Assert.True(LocalPlayer.ins.inven_item2.HasItem(31));
+        Assert.True(LocalPlayer.ins.inven_item.HasItem(31));
         Assert.Equal(500, LocalPlayer.ins.inven_chapter.GetScore(1, 2));
         Assert.False(LocalPlayer.ins.inven_chapter.IsUnLock(1, 3));
     }
