@@ -88,9 +88,9 @@ public class Background_Bat : MonoBehaviour {
     {
         // The bat starts 2 units past sizeX and flies to the mirrored x. For example, a sizeX of 8
         // flies from x 10 to x -10, at a random height of 2 to 15.
-        float h = PGameCam.Ins.cameraScissor.sizeX;
-        h += 2f;
-        mStartLocalPos = new Vector3(h, Random.Range(2f, 15f), 0);        
+        float startX = PGameCam.Ins.cameraScissor.sizeX;
+        startX += 2f;
+        mStartLocalPos = new Vector3(startX, Random.Range(2f, 15f), 0);        
         mEndLocalPos = mStartLocalPos;
         mEndLocalPos.x *= -1;
         myTn.localPosition = mStartLocalPos;

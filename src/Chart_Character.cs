@@ -20,8 +20,8 @@ public class Chart_Character {
         if (dicData.Count != 0) return;
 
         TextAsset txt = Resources.Load<TextAsset>("Chart/character");
-        Chart_Character currChar = JsonUtility.FromJson<Chart_Character>("{\"listInfo\":" + txt.text + "}");
-        foreach (Chart_Character_Data data in currChar.listInfo) {
+        Chart_Character chartData = JsonUtility.FromJson<Chart_Character>("{\"listInfo\":" + txt.text + "}");
+        foreach (Chart_Character_Data data in chartData.listInfo) {
             // A duplicate id throws here and leaves the dictionary partly filled, so later calls
             // skip loading.
             dicData.Add(data.id, data);

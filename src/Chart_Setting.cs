@@ -27,14 +27,14 @@ public class Chart_Setting
     /// Parsed on every call with the invariant culture, whatever the device locale. A missing name
     /// throws KeyNotFoundException, and a non-numeric value throws FormatException.
     /// </summary>
-    internal static float GetFloat(string v)
+    internal static float GetFloat(string _name)
     {
-        return float.Parse(dicData[v].value, System.Globalization.CultureInfo.InvariantCulture);
+        return float.Parse(dicData[_name].value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
-    public static int GetInt(string v)
+    public static int GetInt(string _name)
     {
-        return int.Parse(dicData[v].value, System.Globalization.CultureInfo.InvariantCulture);
+        return int.Parse(dicData[_name].value, System.Globalization.CultureInfo.InvariantCulture);
     }
 }
 

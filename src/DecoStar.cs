@@ -76,10 +76,10 @@ public class DecoStar : MonoBehaviour {
 
 	void RandomPosition()
 	{
-		var r = new Vector3();
-		r.x = Random.Range(0f,1f);
-		r.y = Random.Range(0.4f, 1f);
-		var pos = PGameCam.Ins.Cam.ViewportToWorldPoint(r);
+		var viewportPoint = new Vector3();
+		viewportPoint.x = Random.Range(0f,1f);
+		viewportPoint.y = Random.Range(0.4f, 1f);
+		var pos = PGameCam.Ins.Cam.ViewportToWorldPoint(viewportPoint);
 		pos.z = 0;
 
 		transform.position = pos;
@@ -90,8 +90,8 @@ public class DecoStar : MonoBehaviour {
 
 	void ScaleRandom()
 	{
-		var sizeVec = Random.Range(0.25f, 1f);
-		mySpriteRenderer.transform.localScale = new Vector3(sizeVec, sizeVec, sizeVec);
+		var scale = Random.Range(0.25f, 1f);
+		mySpriteRenderer.transform.localScale = new Vector3(scale, scale, scale);
 	}
 
 	void ChangeSpriteRandom()

@@ -96,25 +96,25 @@ public class GameBrake_Fog : MonoBehaviour {
 		}
 	}
 
-	void OnJudged (HitJudgeType arg1, DominoStick arg2)
+	void OnJudged (HitJudgeType judge, DominoStick stick)
 	{
-		if (IsBrakeCountUp (arg1)) {
-			PlusBrakeCount (1, arg2);
+		if (IsBrakeCountUp (judge)) {
+			PlusBrakeCount (1, stick);
 		}
 	}
 
-	void PlusBrakeCount(int v, DominoStick arg2) {
+	void PlusBrakeCount(int v, DominoStick stick) {
 
 		mBrakeCount += v;
 
 		if (mBrakePoint.Contains (mBrakeCount)) {
-			GenerateSmoke_NextTouchAble (arg2);
+			GenerateSmoke_NextTouchAble (stick);
 		}
 	}
 
-	void GenerateSmoke_NextTouchAble(DominoStick arg2) {
+	void GenerateSmoke_NextTouchAble(DominoStick stick) {
 
-		var next_next = arg2.DominoPack.NextPack_Stick;
+		var next_next = stick.DominoPack.NextPack_Stick;
 		DominoStick last = null;
 
 		while (next_next != null) {
@@ -131,13 +131,13 @@ public class GameBrake_Fog : MonoBehaviour {
 	}
 
 	void GenerateSmoke(Vector3 pos){
-		var o = Instantiate (res);
-		o.transform.position = pos;
+		var smoke = Instantiate (res);
+		smoke.transform.position = pos;
 	}
 
-	bool IsBrakeCountUp(HitJudgeType arg1) {
+	bool IsBrakeCountUp(HitJudgeType judge) {
 		
-		switch (arg1) {
+		switch (judge) {
 		case HitJudgeType.Perfect:
 		case HitJudgeType.Good:
 			return true;
@@ -152,7 +152,7 @@ public class GameBrake_Fog : MonoBehaviour {
 	}
 
 	internal static GameBrake_Fog Get() {
-		var o = new GameObject ("GameBrake_Fog");
-		return o.AddComponent<GameBrake_Fog> ();
+		var go = new GameObject ("GameBrake_Fog");
+		return go.AddComponent<GameBrake_Fog> ();
 	}
 }

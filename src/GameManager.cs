@@ -335,10 +335,10 @@ public class GameManager : MonoBehaviour
                 continue;
             }
 
-            var roadOne = GameObject.Instantiate<GameObject>(prefBat, pack.transform);
-            roadOne.transform.localPosition = Vector3.zero;
-            roadOne.transform.localRotation = Quaternion.identity;
-            roadOne.GetComponent<DominoDeco_Bat>().Initlize(pack, LocalPlayer.ins.selectedChapter);
+            var bat = GameObject.Instantiate<GameObject>(prefBat, pack.transform);
+            bat.transform.localPosition = Vector3.zero;
+            bat.transform.localRotation = Quaternion.identity;
+            bat.GetComponent<DominoDeco_Bat>().Initlize(pack, LocalPlayer.ins.selectedChapter);
         }
     }
 

@@ -75,9 +75,9 @@ public class MiniGame_CamMove : MonoBehaviour
 		SyncCamPos();
 	}
 
-	internal void SetEndPos(float v)
+	internal void SetEndPos(float _endX)
 	{
-		limitMax.x = v;
+		limitMax.x = _endX;
 	}
 
 	void SyncCamPos()

@@ -48,7 +48,7 @@ public class PResult
         }
     }
 
-    internal void SetFail(ResultType serverError, int v, object nET_ERR_LOGIN_FAIL) {
+    internal void SetFail(ResultType _type, int _code, object _message) {
         this.isSuccess = false;
     }
 }

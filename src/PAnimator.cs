@@ -33,18 +33,18 @@ public class PAnimator : MonoBehaviour {
     /// A second trigger in the same frame first clears the previous trigger and then sets the new
     /// one. Repeating the same name in one frame is ignored.
     /// </summary>
-    public void SetMotion(string v) {
+    public void SetMotion(string _motion) {
 
         if (mLastMotionTime == Time.time) {
-            if (mLastMostion.Equals(v)) {
+            if (mLastMostion.Equals(_motion)) {
                 return;
             }
 
             anim.ResetTrigger(mLastMostion);
         }
 
-        mLastMostion = v;
-        anim.SetTrigger(v);
+        mLastMostion = _motion;
+        anim.SetTrigger(_motion);
         mLastMotionTime = Time.time;
     }
 

@@ -59,12 +59,12 @@ public class Runner_LandInteraction : MonoBehaviour
         mFsm.ChangeState(State.STOP);
     }
 
-    void OnChangedDominoObject(DominoObject obj)
+    void OnChangedDominoObject(DominoObject domino)
     {
-        if (obj.DominoPack.DominoLand == null)
+        if (domino.DominoPack.DominoLand == null)
             return;
 
-        switch (obj.DominoPack.DominoLand.LandType)
+        switch (domino.DominoPack.DominoLand.LandType)
         {
             case LandType.Dash:
                 DominoRotationManager.Ins.SetSpeedForLandDash();

@@ -9,14 +9,14 @@ public class SimpleAnimBox : MonoBehaviour
 
     public static SimpleAnimBox Get(GameObject go)
     {
-        SimpleAnimBox m_SimpleAnim = go.GetComponent<SimpleAnimBox>();
+        SimpleAnimBox animBox = go.GetComponent<SimpleAnimBox>();
 
-        if (m_SimpleAnim == null)
+        if (animBox == null)
         {
-            m_SimpleAnim = go.AddComponent<SimpleAnimBox>();
+            animBox = go.AddComponent<SimpleAnimBox>();
         }
 
-        return m_SimpleAnim;
+        return animBox;
     }
 
     public void KillTwn()

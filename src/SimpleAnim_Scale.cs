@@ -17,9 +17,9 @@ public class SimpleAnim_Scale : SimpleAnim
 
     }
 
-    void ChangeScale(float startScale)
+    void ChangeScale(float scale)
     {
-        transform.localScale = new Vector3(startScale, startScale, startScale);
+        transform.localScale = new Vector3(scale, scale, scale);
     }
 
     public override void Stop()

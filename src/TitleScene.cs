@@ -23,7 +23,7 @@ public class TitleScene : MonoBehaviour
         Application.targetFrameRate = 60;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        GameInfo.CurrentScene = SceneName.MapTool;
+        GameInfo.CurrentScene = SceneName.Title;
 
         Ins = this;
         mFsm = gameObject.AddComponent<PFSM>();

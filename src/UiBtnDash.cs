@@ -114,7 +114,7 @@ public class UiBtnDash : MonoBehaviour
         onDashCall();
     }
 
-    void OnDashChanged(GamePlayerInfo obj)
+    void OnDashChanged(GamePlayerInfo info)
     {
         UpdateDisplay();
     }

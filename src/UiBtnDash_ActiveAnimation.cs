@@ -15,10 +15,10 @@ public class UiBtnDash_ActiveAnimation : MonoBehaviour
     public UiBtnDash_CircleLoop circleLoop;
     bool mNextHide;
 
-    internal void Play(int petEnergyPower)
+    internal void Play(int power)
     {
         // Restarts at once at the new power and clears mNextHide, which undoes an earlier Hide.
-        mPower = petEnergyPower;
+        mPower = power;
         mNext = mPower;
         mNextHide = false;
         if (isPlaying == false)

@@ -85,16 +85,16 @@ public class UiGoal : MonoBehaviour {
         }
     }
 
-    void OnNewHitDominoPack(DominoPack obj) {
+    void OnNewHitDominoPack(DominoPack pack) {
         mPlayedDominoCount++;
         UpdateProgressBar();
     }
 
     private void UpdateProgressBar() {
-        mUiGaolProgressBar.fillAmount = CalRemainValue();
+        mUiGaolProgressBar.fillAmount = CalProgressValue();
     }
 
-    private float CalRemainValue() {
+    private float CalProgressValue() {
         return Mathf.Clamp01(mPlayedDominoCount / mTotalDominoCount);
     }
     #endregion

@@ -48,7 +48,7 @@ public class UiNetConnecting : MonoBehaviour
         }
     }
 
-    public void BringIn(MonoBehaviour _go)
+    public void BringIn(MonoBehaviour _owner)
     {
         if (mFsm.currentState != State.BRING_IN)
         {
@@ -67,11 +67,11 @@ public class UiNetConnecting : MonoBehaviour
 
         // The key is added even when already shown. The same owner twice is one key, so one
         // DissMiss from it releases it.
-        AddKey(_go);
+        AddKey(_owner);
     }
-    public void DissMiss(MonoBehaviour _go)
+    public void DissMiss(MonoBehaviour _owner)
     {
-        RevKey(_go);
+        RevKey(_owner);
 
         // Hides only once no keys remain.
         if (KeyCount() <= 0 && mFsm.currentState != State.DISS_MISS)
@@ -100,18 +100,18 @@ public class UiNetConnecting : MonoBehaviour
     {
         return mKeys.Count;
     }
-    private void AddKey(MonoBehaviour _go)
+    private void AddKey(MonoBehaviour _owner)
     {
-        if (!mKeys.Contains(_go))
+        if (!mKeys.Contains(_owner))
         {
-            mKeys.Add(_go);
+            mKeys.Add(_owner);
         }
     }
-    private void RevKey(MonoBehaviour _go)
+    private void RevKey(MonoBehaviour _owner)
     {
-        if (mKeys.Contains(_go))
+        if (mKeys.Contains(_owner))
         {
-            mKeys.Remove(_go);
+            mKeys.Remove(_owner);
         }
     }
 }

@@ -44,9 +44,9 @@ public class UiPopup5 : MonoBehaviour {
     }
 
     public virtual void In_BringIn() {
-        // Opening is allowed only from DISS_MISS or STATE1. Calls in any other state, including
+        // Opening is allowed only from DISS_MISS or NULL. Calls in any other state, including
         // BRING_IN, are ignored.
-        if (mFsm.currentState == State.DISS_MISS || mFsm.currentState == State.STATE1) {
+        if (mFsm.currentState == State.DISS_MISS || mFsm.currentState == State.NULL) {
             mFsm.ChangeState(State.BRING_IN, On_Out_BringIn);
             gameObject.SetActive(true);
             StartCoroutine(Co_BringIn());

@@ -68,16 +68,16 @@ public class UiRankReward : UiPopup5
             return;
         }
 
-        var d = _result.extraData as RData_Rank_Reward_Gain;
+        var _gain = _result.extraData as RData_Rank_Reward_Gain;
 
         // 받은 날 기록: 오늘은 다시 열리지 않는다
         DailyReward.UpdateGainDay_Rank();
 
         In_DissMiss();
 
-        LocalPlayer.ins.wallet.PlusMoney(d.GetRewardCategory(), d.GetRewardValue());
+        LocalPlayer.ins.wallet.PlusMoney(_gain.GetRewardCategory(), _gain.GetRewardValue());
 
-        var _gameItem = GetItemData.Get(d.GetRewardCategory(), 0, d.GetRewardValue());
+        var _gameItem = GetItemData.Get(_gain.GetRewardCategory(), 0, _gain.GetRewardValue());
         UiGetItem.ins.In_BringIn(_gameItem, GameDesc.ItemGet_Reward(_gameItem), null);
     }
 }

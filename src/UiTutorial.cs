@@ -24,8 +24,8 @@ public class UiTutorial : UiPopup5
         if (ins == null)
         {
             GameObject prefab           = Resources.Load<GameObject>("Ui/UiTutorial");
-            GameObject obj              = GameObject.Instantiate(prefab, PUiRoot.Ins.transform);
-            ins                         = obj.GetComponent<UiTutorial>();
+            GameObject go               = GameObject.Instantiate(prefab, PUiRoot.Ins.transform);
+            ins                         = go.GetComponent<UiTutorial>();
         }
     }
 

@@ -15,9 +15,9 @@ public class Updater : MonoBehaviour {
     private bool m_book2;
 
     public static Updater Get(string _name, Transform _parent) {
-        GameObject result = new GameObject(_name);
-        result.transform.SetParent(_parent);
-        return result.AddComponent<Updater>();
+        GameObject go = new GameObject(_name);
+        go.transform.SetParent(_parent);
+        return go.AddComponent<Updater>();
     }
 
     public void Awake() {
