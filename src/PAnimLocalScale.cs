@@ -77,7 +77,7 @@ public class PAnimLocalScale : PAnim
 
             // DOScale starts from the current localScale, which is the value set above or the one
             // left from earlier.
-            mTwn = ((Tweener)target.DOScale(endSize, easeTime).SetUpdate(true).SetEase(ease));
+            mTwn = target.DOScale(endSize, easeTime).SetUpdate(true).SetEase(ease);
         }
     }
 

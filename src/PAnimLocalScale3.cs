@@ -58,7 +58,7 @@ public class PAnimLocalScale3 : PAnim
             // DOScale takes its start from the current localScale, so this reset makes every run
             // begin at startSize.
             SetLocalScale(startSize);
-            mTwn = ((Tweener)target.DOScale(endSize, easeTime)).SetUpdate(true).SetEase(ease);
+            mTwn = target.DOScale(endSize, easeTime).SetUpdate(true).SetEase(ease);
         }
     }
 

@@ -53,7 +53,7 @@ public class PAnimUiAlpha : PAnim
 
             // The start is read when the fade begins, after the delay, so an interrupted fade
             // continues from where it stopped.
-            mTwn = ((Tweener)DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease));
+            mTwn = DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease);
         }
     }
 

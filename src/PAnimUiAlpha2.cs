@@ -73,7 +73,7 @@ public class PAnimUiAlpha2 : PAnim
 
             // target.alpha is read after any start value is applied. A fade left at 0.4 under Once
             // resumes from 0.4, not from startAlpha.
-            mTwn = ((Tweener)DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease));
+            mTwn = DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease);
         }
     }
 

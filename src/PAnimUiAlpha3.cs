@@ -55,7 +55,7 @@ public class PAnimUiAlpha3 : PAnim
             // Setting startAlpha first makes the target.alpha read on the next line equal
             // startAlpha.
             OnChangedAlpha(startAlpha);
-            mTwn = ((Tweener)DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease));
+            mTwn = DOVirtual.Float(target.alpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease);
         }
     }
 

@@ -79,7 +79,7 @@ public class PAnimUiColor : PAnim {
             // during the delay becomes the start.
             mLastColor = target.color;
 
-            mTwn = ((Tweener)DOVirtual.Float(0, 1, easeTime, OnChangedColor).SetUpdate(true).SetEase(ease));
+            mTwn = DOVirtual.Float(0, 1, easeTime, OnChangedColor).SetUpdate(true).SetEase(ease);
         }
     }
 

@@ -144,7 +144,7 @@ public class Runner_Dash : MonoBehaviour
 
     void PlayEffect(Vector3 _pos, Quaternion _rot)
     {
-        GameObject effect = GameObject.Instantiate(appearEffect.gameObject) as GameObject;
+        GameObject effect = GameObject.Instantiate(appearEffect.gameObject);
         SimpleOneShotEffect oneShot = effect.GetComponent<SimpleOneShotEffect>();
         oneShot.Play(_pos, _rot);
     }

@@ -43,7 +43,7 @@ public class SimpleAnim_Alpha : SimpleAnim
         {
             animAlpha.gameObject.SetActive(true);
         }
-        mTwn = ((Tweener)DOVirtual.Float(startAlpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease)).OnComplete(OnComplete);
+        mTwn = DOVirtual.Float(startAlpha, endAlpha, easeTime, OnChangedAlpha).SetUpdate(true).SetEase(ease).OnComplete(OnComplete);
     }
     void OnComplete()
     {

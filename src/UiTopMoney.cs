@@ -151,9 +151,9 @@ public class UiTopMoney : MonoBehaviour
     ///</summary>
     private void UpdateDisplay()
     {
-        // Wallet values are cast to int so the same handlers used by the int events can draw them.
-        OnChangedJem((int)LocalPlayer.ins.wallet.jem);
-        OnChangedGold((int)LocalPlayer.ins.wallet.gold);
+        // Wallet values convert to int so the same handlers used by the int events can draw them.
+        OnChangedJem(LocalPlayer.ins.wallet.jem);
+        OnChangedGold(LocalPlayer.ins.wallet.gold);
         Update_MpayState();
     }
 
