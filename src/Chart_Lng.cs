@@ -34,8 +34,7 @@ public class Chart_Lng
 					break;
 				}
 				
-				char split = '\t';
-				string[] arrSplit = strIn.Split(split);
+				string[] arrSplit = strIn.Split('\t');
 				// Each line has the form "id<TAB>text". A line with no tab throws, and a literal
 				// backslash-n in the text becomes a newline.
 				int key = int.Parse(arrSplit[0]);

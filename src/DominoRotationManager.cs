@@ -46,8 +46,6 @@ public class DominoRotationManager : MonoBehaviour
     {
         m_pauseCount = Mathf.Max(0, m_pauseCount - 1);
 
-        int pauseCount = m_pauseCount;
-
         if (m_pauseCount == 0)
             m_isPause = false;
 

@@ -43,7 +43,6 @@ public class DominoStarter_IceCastle : MonoBehaviour
     {
         AddEvent();
 
-        PlayManager pm = PlayManager.GetInstance(PlayerType.Local);
         PlayAnimation();
     }
 

@@ -137,7 +137,6 @@ public class Runner : MonoBehaviour
     }
     public void In_Dash()
     {
-        State state = fsm.currentState;
     }
 
     public void In_Hide()

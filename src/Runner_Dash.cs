@@ -16,13 +16,9 @@ public class Runner_Dash : MonoBehaviour
 
     public static Runner_Dash Get(GameObject go)
     {
-        Runner_Dash c;
-
         GameObject holder = new GameObject("Runner_Dash");
         holder.transform.parent = go.transform;
-        c = holder.AddComponent<Runner_Dash>();
-
-        return c;
+        return holder.AddComponent<Runner_Dash>();
     }
 
     public void Initlize(Runner runner)

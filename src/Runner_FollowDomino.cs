@@ -17,13 +17,9 @@ public class Runner_FollowDomino : MonoBehaviour {
 
     public static Runner_FollowDomino Get(GameObject go)
     {
-        Runner_FollowDomino c;
-
         GameObject holder = new GameObject("Runner_FollowDomino");
         holder.transform.parent = go.transform;
-        c = holder.AddComponent<Runner_FollowDomino>();
-
-        return c;
+        return holder.AddComponent<Runner_FollowDomino>();
     }
 
     public void Initlize(Runner runner)

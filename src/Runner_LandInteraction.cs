@@ -25,13 +25,9 @@ public class Runner_LandInteraction : MonoBehaviour
 
     public static Runner_LandInteraction Get(GameObject go)
     {
-        Runner_LandInteraction c;
-
         GameObject holder = new GameObject("Runner_LandInteraction");
         holder.transform.parent = go.transform;
-        c = holder.AddComponent<Runner_LandInteraction>();
-
-        return c;
+        return holder.AddComponent<Runner_LandInteraction>();
     }
 
     public void In_Play(GamePlayerInfo info)

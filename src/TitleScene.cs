@@ -415,8 +415,7 @@ public class TitleScene : MonoBehaviour
 
     private void In_Download_Lng()
     {
-        bool result = ResourceManager.HasSameBundle(BundleType.TutorialImage, LocalLanguage.GetSuffixForPolicy());
-        if (result)
+        if (ResourceManager.HasSameBundle(BundleType.TutorialImage, LocalLanguage.GetSuffixForPolicy()))
         {
             In_Login();
             return;

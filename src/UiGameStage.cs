@@ -99,8 +99,7 @@ public class UiGameStage : MonoBehaviour {
             return;
         }
 
-        UiGameStageItem slot = GetUiGameStageItem(stage);
-        selectedItem = slot;
+        selectedItem = GetUiGameStageItem(stage);
     }
 
     private UiGameStageItem GetUiGameStageItem(int _stage) {

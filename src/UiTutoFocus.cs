@@ -61,7 +61,7 @@ public class UiTutoFocus : MonoBehaviour
     {
         // Keeps m_startMask and applies t = 1, which lands exactly on the new end. If the 0.4s
         // Focus tween is still running, its later steps lerp from m_startMask toward this new end.
-        m_endMask                       = MakeEndMaskValue(_pos, _size); ;
+        m_endMask                       = MakeEndMaskValue(_pos, _size);
         OnFocusing(1.0f);
     }
 

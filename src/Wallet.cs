@@ -52,8 +52,7 @@ public class Wallet
 
     public bool IsCanPay(GameMoney _gameCost)
     {
-        MoneyType type = _gameCost.moneyType;
-        switch (type)
+        switch (_gameCost.moneyType)
         {
             case MoneyType.Gold:
                 if (gold < _gameCost.cost)
@@ -72,8 +71,7 @@ public class Wallet
     {
         PResult result = new PResult();
 
-        MoneyType type = _gameCost.moneyType;
-        switch (type)
+        switch (_gameCost.moneyType)
         {
             case MoneyType.Gold:
                 if (gold < _gameCost.cost)
