@@ -506,7 +506,7 @@ public class GameManager : MonoBehaviour
             return false;
         }
 
-        var tutoKey = "FLAG_STAGE_TUTORIAL_WATCHED" + _selectedStage;
+        var tutoKey = Const.FLAG_STAGE_TUTORIAL_WATCHED + _selectedStage;
         return LocalPlayer.ins.localDisk.HasFalg(tutoKey) == false;
     }
 
@@ -522,7 +522,7 @@ public class GameManager : MonoBehaviour
             return;
         }
 
-        var tutoKey = "FLAG_STAGE_TUTORIAL_WATCHED" + _selectedStage;
+        var tutoKey = Const.FLAG_STAGE_TUTORIAL_WATCHED + _selectedStage;
         LocalPlayer.ins.localDisk.SetFlag(tutoKey);
     }
 
@@ -549,13 +549,13 @@ public class GameManager : MonoBehaviour
             PGameSpeed.ins.RemoveTimeAdjuster(this);
             switch (_r.code)
             {
-                case 0:
+                case UiPause.RESULT_HOME:
                     In_GoHome();
                     break;
-                case 1:
+                case UiPause.RESULT_RETRY:
                     In_Retry();
                     break;
-                case 2:
+                case UiPause.RESULT_CONTINUE:
                     break;
             }
         });
@@ -765,7 +765,7 @@ public class GameManager : MonoBehaviour
         var coin = GamePlayerInfo.localPlayer.gold_total;
         if (_withAdsBonus)
         {
-            coin = coin * 2;
+            coin = coin * Const.ADS_BONUS_GAMERESULT;
         }
 
         LocalPlayer.ins.wallet.PlusGold(coin);
@@ -776,7 +776,7 @@ public class GameManager : MonoBehaviour
         mSdata_gameResult.gem = "0";
         mSdata_gameResult.gold = coin.ToString();
         mSdata_gameResult.score = GamePlayerInfo.localPlayer.totalScore.ToString();
-        mSdata_gameResult.type = "1";
+        mSdata_gameResult.type = Const.MODE_STAGE;
         mSdata_gameResult.char_code = GamePlayerInfo.localPlayer.playCharacterId.ToString();
 
         In_SendGameResult_02();

@@ -64,7 +64,7 @@ public class GamePlayerInfo
     {
         get
         {
-            return mDashCount >= 3;
+            return mDashCount >= Const.DASH_MAX;
         }
     }
 
@@ -158,9 +158,9 @@ public class GamePlayerInfo
                 dashCount++;
                 mDashEnergy -= 100;
 
-                if (dashCount > 3)
+                if (dashCount > Const.DASH_MAX)
                 {
-                    dashCount = 3;
+                    dashCount = Const.DASH_MAX;
                 }
             }
 
@@ -177,9 +177,9 @@ public class GamePlayerInfo
         set
         {
             mDashCount = value;
-            if(mDashCount > 3)
+            if(mDashCount > Const.DASH_MAX)
             {
-                mDashCount = 3;
+                mDashCount = Const.DASH_MAX;
             }
             onDashChanged(this);
         }

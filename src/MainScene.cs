@@ -146,7 +146,7 @@ public class MainScene : MonoBehaviour
 			PUiSuperBlind.ins.BringIn(this.gameObject);
 			UiNetConnecting.ins.BringIn(this);
 
-			NetManager.Get().Rank_Reward_Check_Send("1", (result) =>
+			NetManager.Get().Rank_Reward_Check_Send(Const.MODE_STAGE, (result) =>
 			{
 				PUiSuperBlind.ins.DissMiss(gameObject);
 				UiNetConnecting.ins.DissMiss(this);
@@ -628,7 +628,7 @@ public class MainScene : MonoBehaviour
 	IEnumerator Co_StartGame()
 	{
 		// 튜토리얼 패스
-		if(LocalPlayer.ins.localDisk.HasFalg("FLAG_TUTORIAL_WATCHED1") == false)
+		if(LocalPlayer.ins.localDisk.HasFalg(Const.FLAG_TUTORIAL_WATCHED) == false)
 		{
 			UiGameBlind.ins.In_BringIn(this);
 

@@ -53,7 +53,7 @@ public class MiniGame_Coins : MonoBehaviour
 		float localPosX = 1 ;
 		float localPosY = 3.8f;
 		float localPosZ = 0;		
-		for (var i = 0; i < 11; i++)
+		for (var i = 0; i < Const.MINIGAME_PLACE_COIN_PATTERN_01; i++)
 		{
 			var origanl = PUtil.InstanceGameObject("MiniGame/MiniGame_Coin_Pattern_01", MiniGame1.ins.transform).GetComponent<TranformHolder>();
 			Vector3 pos = new Vector3(localPosX, localPosY, localPosZ);
@@ -75,7 +75,7 @@ public class MiniGame_Coins : MonoBehaviour
 		float x = 0;
 		float intr = 0.1f;
 		float minAxisY = 4.6f;
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < Const.MINIGAME_PLACE_COIN; i++)
 		{
 			Vector3 pos = new Vector3();
 			pos.x = x * 11.8f;
@@ -94,7 +94,7 @@ public class MiniGame_Coins : MonoBehaviour
 		float x = 0;
 		float intr = 0.1f;
 		float minAxisY = 4.6f;
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < Const.MINIGAME_PLACE_COIN; i++)
 		{
 			Vector3 pos = new Vector3();
 			pos.x = x*11.8f;

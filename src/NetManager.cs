@@ -762,7 +762,7 @@ public class SData_Login
         this.user_code      = _user_code;
         this.sns_kind       = _sns_kind;
         this.sns_key        = _sns_key;
-        this.app_version    = "1.0.10";
+        this.app_version    = AppSetting.BUNDLE_VERSION;
     }
 }
 

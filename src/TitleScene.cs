@@ -427,7 +427,7 @@ public class TitleScene : MonoBehaviour
         UiTitleProcessing.ins.In_BringIn(Msg.DOWNLOAD_LANGUAGE_PACK);
 
         string url = LocalLanguage.Get_CurrentLanguagePackURL();
-        NetBundleDownloader.Get().StartDownload(url, 302, In_Download_Lng_Processing, In_Download_Lng_Finish);
+        NetBundleDownloader.Get().StartDownload(url, AppSetting.TUTORIAL_DOWNLOAD_VERSION, In_Download_Lng_Processing, In_Download_Lng_Finish);
     }
 
     private void In_Download_Lng_Processing(float _processing)

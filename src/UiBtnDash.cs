@@ -170,7 +170,7 @@ public class UiBtnDash : MonoBehaviour
         else
             EffectLightStop();
 
-        if (n == 3)
+        if (n == Const.DASH_MAX)
             effectText.Play();
         else
             effectText.Stop();

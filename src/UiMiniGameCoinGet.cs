@@ -61,7 +61,7 @@ public class UiMiniGameCoinGet : MonoBehaviour
     }
     private void PlayGetAnimation2()
     {
-        m_twnMove = m_coin.DOLocalMove(new Vector3(0, 0, 0), 0.10f).SetRelative(false);
-        m_twnScale = m_coin.DOScale(new Vector3(1, 1, 1), 0.10f).SetRelative(false);
+        m_twnMove = m_coin.DOLocalMove(Vector3.zero, 0.10f).SetRelative(false);
+        m_twnScale = m_coin.DOScale(Vector3.one, 0.10f).SetRelative(false);
     }
 }

@@ -95,7 +95,7 @@ public class UiOption : MonoBehaviour
     private void Update_Version()
     {
         // The version text is a fixed string.
-        lbVersion.text = string.Format("VER {0}", "1.0.10");
+        lbVersion.text = string.Format("VER {0}", AppSetting.BUNDLE_VERSION);
     }
 
     private void UpdateSetting()

@@ -100,7 +100,7 @@ public class UiRank : MonoBehaviour
     {
         PUiSuperBlind.ins.BringIn(gameObject);
         UiNetConnecting.ins.BringIn(this);
-        NetManager.Get().RankList_Send("1", _result =>
+        NetManager.Get().RankList_Send(Const.MODE_STAGE, _result =>
         {
             PUiSuperBlind.ins.DissMiss(gameObject);
             UiNetConnecting.ins.DissMiss(this);

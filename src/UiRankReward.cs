@@ -11,7 +11,7 @@ public class UiRankReward : UiPopup5
     /// <summary>
     /// MainScene 과 UiRank 가 쓰는 랭킹 모드.
     /// </summary>
-    const string MODE = "1";
+    const string MODE = Const.MODE_STAGE;
 
     public UILabel m_lbRank;
     public UILabel m_lbScore;

@@ -189,7 +189,7 @@ public class UiShop_Char_Item : MonoBehaviour
     {
         // Uses the wallet app's package name to decide whether to offer opening the installed app
         // or downloading it. Both dialogs are YesNoCancel.
-        if (AndroidUtil.IsAppInstalled("wallet.meconcash.app.meconcashwallet"))
+        if (AndroidUtil.IsAppInstalled(Const.MECON_WALLET_PACKAGE_NAME))
         {
             //wallet설치된 경우
             UiAsk.Ins.In_BringIn_Message(Msg.Notice, Msg.ASK_MPAY_OPEN_WALLET, AskType.YesNoCancel, MPay_WalletOpen_Result);
@@ -207,7 +207,7 @@ public class UiShop_Char_Item : MonoBehaviour
         // Only Yes launches the app. No and Cancel do nothing.
         if (_r == AskResult.Yes)
         {
-            AndroidUtil.RunApp("wallet.meconcash.app.meconcashwallet");
+            AndroidUtil.RunApp(Const.MECON_WALLET_PACKAGE_NAME);
         }
     }
     

@@ -50,7 +50,7 @@ public class UiTutorial : UiPopup5
         // Sprites are fetched on every bring-in rather than once in Awake.
         FillTextureFromBundle();
         // The flag is written when the popup opens, so closing it at once still counts as watched.
-        LocalPlayer.ins.localDisk.SetFlag("FLAG_TUTORIAL_WATCHED1");
+        LocalPlayer.ins.localDisk.SetFlag(Const.FLAG_TUTORIAL_WATCHED);
     }
 
     private void FillTextureFromBundle()
