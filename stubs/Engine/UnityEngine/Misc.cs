@@ -30,7 +30,6 @@ namespace UnityEngine.Assertions
         {
             if (!EqualityComparer<T>.Default.Equals(expected, actual)) Fail("Values are not equal. Expected: " + expected + " == " + actual, message);
         }
-        [Conditional("UNITY_ASSERTIONS")]
         [Conditional("UNITY_ASSERTIONS")] public static void IsTrue(bool condition) { if (!condition) Fail("Value was False", null); }
         [Conditional("UNITY_ASSERTIONS")] public static void IsTrue(bool condition, string message) { if (!condition) Fail("Value was False", message); }
         [Conditional("UNITY_ASSERTIONS")] public static void IsNull(object value) { if (value != null) Fail("Value was not Null", null); }
