@@ -8,11 +8,6 @@ public class UiRankReward : UiPopup5
 {
     public static UiRankReward ins { get; private set; }
 
-    /// <summary>
-    /// MainScene 과 UiRank 가 쓰는 랭킹 모드.
-    /// </summary>
-    const string MODE = Const.MODE_STAGE;
-
     public UILabel m_lbRank;
     public UILabel m_lbScore;
     public UILabel m_lbReward;
@@ -42,9 +37,9 @@ public class UiRankReward : UiPopup5
     {
         var _check = NetManager.last_rdata_rank_reward_check;
 
-        m_lbRank.text = _check.GetRankByMode(MODE);
-        m_lbScore.text = PUtil.ToMoney(int.Parse(_check.GetScore_ByMode(MODE)));
-        m_lbReward.text = PUtil.ToMoney(int.Parse(_check.GetGoldByMode(MODE)));
+        m_lbRank.text = _check.GetRankByMode(Const.MODE_STAGE);
+        m_lbScore.text = PUtil.ToMoney(int.Parse(_check.GetScore_ByMode(Const.MODE_STAGE)));
+        m_lbReward.text = PUtil.ToMoney(int.Parse(_check.GetGoldByMode(Const.MODE_STAGE)));
     }
 
     public void Btn_Gain()
@@ -54,7 +49,7 @@ public class UiRankReward : UiPopup5
         PUiSuperBlind.ins.BringIn(gameObject);
         UiNetConnecting.ins.BringIn(this);
 
-        NetManager.Get().Rank_Reward_Gain_Send(MODE, Gain_Result);
+        NetManager.Get().Rank_Reward_Gain_Send(Const.MODE_STAGE, Gain_Result);
     }
 
     void Gain_Result(PResult _result)
